@@ -5,26 +5,44 @@ public class E2_control_dialogos : MonoBehaviour {
     GameObject objetoSeleccionado;
     GameObject objetoCinematicas;
 
+    // la pulsacion que hace hablar a la piedra no corta su dialogo al soltarse: solo corta una
+    // pulsacion hecha con el dialogo ya en curso
+    bool dialogoEnCurso;
+    bool pulsadoEnDialogo;
+
     void Update() {
+        if (Input.GetButtonDown("Fire1")) {
+            pulsadoEnDialogo = dialogoEnCurso;
+        }
         if (Input.GetButtonUp("Fire1")) {
 
             // cortar dialogos antes de la niebla
-            if (E2_seleccion_piedra.antesNieblaCorrutina) {
+            if (E2_seleccion_piedra.antesNieblaCorrutina && pulsadoEnDialogo) {
 
                 if (E2_seleccion_piedra.trombonHablandoAntesNiebla) {
                     objetoSeleccionado = E2_seleccion_piedra.objetoPulsado;
+
+                    objetoSeleccionado.SendMessage("stopTrombonAntesNiebla");
                 }
                 if (E2_seleccion_piedra.xilofonoHablandoAntesNiebla) {
                     objetoSeleccionado = E2_seleccion_piedra.objetoPulsado;
+
+                    objetoSeleccionado.SendMessage("stopXilofonoAntesNiebla");
                 }
                 if (E2_seleccion_piedra.dobroHablandoAntesNiebla) {
                     objetoSeleccionado = E2_seleccion_piedra.objetoPulsado;
+
+                    objetoSeleccionado.SendMessage("stopDobroAntesNiebla");
                 }
                 if (E2_seleccion_piedra.dobroHablandoAntesNieblaContinuacion) {
                     objetoSeleccionado = E2_seleccion_piedra.objetoPulsado;
+
+                    objetoSeleccionado.SendMessage("stopContinuacionDobroAntesNiebla");
                 }
                 if (E2_seleccion_piedra.coroHablandoAntesNiebla) {
                     objetoSeleccionado = E2_seleccion_piedra.objetoPulsado;
+
+                    objetoSeleccionado.SendMessage("stopCoroAntesNiebla");
                 }
             }
 
@@ -116,5 +134,6 @@ public class E2_control_dialogos : MonoBehaviour {
                 }
             }
         }
+        dialogoEnCurso = E2_seleccion_piedra.antesNieblaCorrutina;
     }
 }

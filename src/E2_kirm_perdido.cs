@@ -421,7 +421,7 @@ public class E2_kirm_perdido : MonoBehaviour {
 
         zona_0.collider.enabled = false;
         zona_1.collider.enabled = false;
-        zona_1.collider.enabled = false;
+        zona_2.collider.enabled = false;
 
         tocon.collider.enabled = false;
         coro.collider.enabled = false;
@@ -439,7 +439,7 @@ public class E2_kirm_perdido : MonoBehaviour {
     void desbloquearColliders() {
         zona_0.collider.enabled = true;
         zona_1.collider.enabled = true;
-        zona_1.collider.enabled = true;
+        zona_2.collider.enabled = true;
 
         tocon.collider.enabled = true;
         coro.collider.enabled = true;

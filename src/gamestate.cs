@@ -1531,7 +1531,7 @@ public class gamestate : MonoBehaviour {
         //graphicsDeviceVendorID
         form.AddField("graphicsDeviceVendorID", datosHardware.hardWareInfo.graphicsDeviceVendorID);
         //graphicsDeviceVersion
-        form.AddField("graphicsDeviceVersion", datosHardware.hardWareInfo.graphicsMemorySize);
+        form.AddField("graphicsDeviceVersion", datosHardware.hardWareInfo.graphicsDeviceVersion);
         //graphicsMemorySize
         form.AddField("graphicsMemorySize", datosHardware.hardWareInfo.graphicsMemorySize);
         //graphicsPixelFillrate
@@ -1543,7 +1543,7 @@ public class gamestate : MonoBehaviour {
         //operatingSystem
         form.AddField("operatingSystem", datosHardware.hardWareInfo.operatingSystem);
         //processorCount                   
-        form.AddField("processorCount", datosHardware.hardWareInfo.processorType);
+        form.AddField("processorCount", datosHardware.hardWareInfo.processorCount);
         //processorType
         form.AddField("processorType", datosHardware.hardWareInfo.processorType);
         //supportedRenderTargetCount 
@@ -1557,7 +1557,7 @@ public class gamestate : MonoBehaviour {
         //supportsGyroscope
         form.AddField("supportsGyroscope", datosHardware.hardWareInfo.supportsGyroscope);
         //supportsImageEffects
-        form.AddField("supportsImageEffects", datosHardware.hardWareInfo.supportsInstancing);
+        form.AddField("supportsImageEffects", datosHardware.hardWareInfo.supportsImageEffects);
         //supportsInstancing
         form.AddField("supportsInstancing", datosHardware.hardWareInfo.supportsInstancing);
         //supportsLocationService
@@ -1729,6 +1729,9 @@ public class gamestate : MonoBehaviour {
         if (pauseFilter)
             pauseFilter.enabled = true;
 
+        // A click on the menu or the form must not send kirm walking
+        desactivarControlKirm();
+
         // Update our state
         currentPage = global::gamestate.Page.Main;
     }
@@ -1749,6 +1752,8 @@ public class gamestate : MonoBehaviour {
 
         if (pauseFilter)
             pauseFilter.enabled = false;
+
+        activarControlKirm();
 
         currentPage = global::gamestate.Page.None;
 

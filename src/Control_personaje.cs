@@ -10,7 +10,7 @@ using System.Collections.Generic;
 [RequireComponent(typeof(NavMeshAgent))]
 [RequireComponent(typeof(AudioSource))]
 [RequireComponent(typeof(Animator))]
-public class Control_personaje_pruebas : MonoBehaviour {
+public class Control_personaje : MonoBehaviour {
 	
 	public Transform lookat;
 
@@ -68,7 +68,7 @@ public class Control_personaje_pruebas : MonoBehaviour {
 
 	private float agente_radio;
 	private float agente_altura;
-	private float agente_velocidad;
+	public static float agente_velocidad;
 	private float agente_velocidadAngular;
 	private bool agente_actualizarRotacion;
 	private float agente_stopDistancia;
@@ -288,6 +288,9 @@ public class Control_personaje_pruebas : MonoBehaviour {
 	public void PosicionarAgente(){
 		agent.destination = posicionarAgente;
 	}
+	public void characterRadio(float radio){
+		caracter.radius = radio;
+	}
 
 	
 	void Update()
@@ -342,6 +345,21 @@ public class Control_personaje_pruebas : MonoBehaviour {
 						SetDestination();
 					}
 				}
+			}
+			if(posicionGiroLookAt_bool && animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"))
+			{
+				Vector3 direccionGiro = posicionGiroLookAt - transform.position;
+				direccionGiro.y = 0;
+				direccionGiro = Quaternion.Inverse(transform.rotation) * direccionGiro;
+				targetTurn = Mathf.Atan2(direccionGiro.x, direccionGiro.z) * 180.0f / 3.14159f;
+				doTurn = true;
+				posicionGiroLookAt_bool = false;
+			}
+			if(giroParadoGrados != 0)
+			{
+				targetTurn = giroParadoGrados;
+				doTurn = true;
+				giroParadoGrados = 0;
 			}
             // comprobar el animator para girar.
             animator.SetBool("turn", doTurn);

@@ -1,0 +1,46 @@
+// Stand-in for the engine (UnityEngine): WWWForm and WWW, which post a form for real over HTTP
+// (HttpClient honours HTTP_PROXY, so a stand-in server can receive it).
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWWForm
+	{
+		internal List<KeyValuePair<string, string>> campos = new List<KeyValuePair<string, string>>();
+		public void AddField(string nombre, string valor) { campos.Add(new KeyValuePair<string, string>(nombre, valor ?? "")); }
+		public void AddField(string nombre, int valor) { AddField(nombre, valor.ToString()); }
+	}
+
+	public class WWW : IDisposable
+	{
+		static readonly HttpClient cliente = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		readonly Task<(string, string)> peticion;
+
+		public WWW(string url) { peticion = Pedir(() => cliente.GetAsync(url)); }
+		public WWW(string url, WWWForm form)
+		{
+			peticion = Pedir(() => cliente.PostAsync(url, new FormUrlEncodedContent(form.campos)));
+		}
+
+		static async Task<(string, string)> Pedir(Func<Task<HttpResponseMessage>> enviar)
+		{
+			try
+			{
+				using (HttpResponseMessage r = await enviar())
+				{
+					string cuerpo = await r.Content.ReadAsStringAsync();
+					return r.IsSuccessStatusCode ? (cuerpo, null) : (cuerpo, (int)r.StatusCode + " " + r.ReasonPhrase);
+				}
+			}
+			catch (Exception e) { return (null, e.GetBaseException().Message); }
+		}
+
+		public bool isDone { get { return peticion.IsCompleted; } }
+		public string text { get { return isDone ? peticion.Result.Item1 ?? "" : ""; } }
+		public string error { get { return isDone ? peticion.Result.Item2 : null; } }
+		public void Dispose() { }
+	}
+}

@@ -5,8 +5,11 @@ using UnityEngine;
 
 public static partial class Escenas
 {
+	static readonly string[] nombres = { "menu", "hoguera", "V4", "S2", "E2", "S3", "V3" };
+
 	public static void Construir(int nivel)
 	{
+		Host.NombreDeNivel = nombres[nivel];
 		switch (nivel)
 		{
 			case 2: NivelV4(); break;

@@ -71,11 +71,14 @@ public class Jugador
 				case "key": Host.Tecla(p[1]); Host.Cuadro(); break;
 				case "move": Host.MoverRaton(Num(p[1]), Num(p[2])); Host.Cuadro(); break;
 				case "click": Clic(new Vector3(Num(p[1]), Num(p[2]), 0), Boton(p, 3)); break;
-				case "clickon": Clic(PuntoDe(Objeto(p[1])), Boton(p, 2)); break;
+				case "clickon":
+					bool conBoton = p[p.Length - 1] == "left" || p[p.Length - 1] == "right";
+					Clic(PuntoDe(Objeto(string.Join(" ", p.Skip(1).Take(p.Length - (conBoton ? 2 : 1))))), conBoton && p[p.Length - 1] == "right" ? 1 : 0);
+					break;
 				case "type": Host.Escribir(linea.Substring(5)); Host.Cuadro(); break;
 				case "send": Enviar(p); break;
 				case "screen": Pantalla(); break;
-				case "show": Mostrar(Objeto(p[1])); break;
+				case "show": Mostrar(Objeto(string.Join(" ", p.Skip(1)))); break;
 				case "get": Decir(p[1] + " = " + Formato(Estatico(p[1]))); break;
 				case "load": Host.CargarNivel(int.Parse(p[1])); Host.Cuadro(); break;
 				default: Decir("? orden desconocida: " + p[0]); break;

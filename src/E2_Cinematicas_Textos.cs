@@ -24,25 +24,23 @@ public class E2_Cinematicas_Textos : MonoBehaviour {
 	Vector3 desplazamiento;
 	bool posicionado = false;
 
-	void Awake () {
-		if(string.IsNullOrEmpty(quienHabla)){
-			string nombre = name.ToLower();
-			if(nombre.Contains("coro")) quienHabla = "coro";
-			else if(nombre.Contains("cuerda") || nombre.Contains("dobro")) quienHabla = "cuerda";
-			else if(nombre.Contains("trombon")) quienHabla = "trombon";
-			else if(nombre.Contains("xilo")) quienHabla = "xilo";
-			else if(nombre.Contains("kirm")) quienHabla = "kirm";
-			else quienHabla = "estrella";
-		}
-	}
-
 	void posicionaTexto (Vector3 posicion) {
 		desplazamiento = posicion;
 		posicionado = true;
 	}
 
 	string textoActual () {
-		switch(quienHabla){
+		string quien = quienHabla;
+		if(string.IsNullOrEmpty(quien)){
+			string nombre = name.ToLower();
+			if(nombre.Contains("coro")) quien = "coro";
+			else if(nombre.Contains("cuerda") || nombre.Contains("dobro")) quien = "cuerda";
+			else if(nombre.Contains("trombon")) quien = "trombon";
+			else if(nombre.Contains("xilo")) quien = "xilo";
+			else if(nombre.Contains("kirm")) quien = "kirm";
+			else quien = "estrella";
+		}
+		switch(quien){
 			case "kirm": return texto_kirm;
 			case "coro": return texto_coro;
 			case "cuerda": return texto_cuerda;

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 
 static class Jugar
 {
@@ -28,7 +29,8 @@ static class Jugar
 		p.StandardInput.Write(guion);
 		p.StandardInput.Close();
 		if (!p.WaitForExit(120000)) { p.Kill(true); throw new TimeoutException("el jugador no termino"); }
-		return salida.Result + error.Result;
+		// Control_personaje logs agent.updateRotation every frame; those lines say nothing to a test.
+		return Regex.Replace(salida.Result, @"^(True|False)( \(x\d+\))?\n", "", RegexOptions.Multiline) + error.Result;
 	}
 
 	/// <summary>The output's lines after the last one that holds the mark.</summary>

@@ -123,7 +123,7 @@ namespace UnityEngine
 		public GUISkin(int estilos)
 		{
 			customStyles = new GUIStyle[estilos];
-			for (int i = 0; i < estilos; i++) customStyles[i] = new GUIStyle { name = "estilo" + i, normal = new GUIStyleState { background = new Texture2D(1, 1) } };
+			for (int i = 0; i < estilos; i++) customStyles[i] = new GUIStyle { name = "estilo" + i, normal = new GUIStyleState { background = new Texture2D(1, 1) { name = "estilo" + i } } };
 		}
 		public GUIStyle GetStyle(string n) { return customStyles.FirstOrDefault(s => s.name == n) ?? new GUIStyle(); }
 	}

@@ -96,7 +96,7 @@ namespace UnityEngine
 				case null: return true;
 				case WaitForSeconds w: return Time.time >= w.segundos;
 				case Coroutine c: return c.terminada;
-				case WWW w: return w.isDone;
+				case WWW w: return w.Esperar();
 				case AsyncOperation a: return a.isDone;
 				default: return true;
 			}
@@ -299,6 +299,8 @@ namespace UnityEngine
 		public static void CargarNivel(int nivel) { Motor.Cargar(nivel); }
 		/// <summary>Builds a scene's objects: their components wake once the builder ends, as a scene's do.</summary>
 		public static bool Construyendo { get { return Motor.construyendo; } }
+		/// <summary>The loaded level's scene name (Application.loadedLevelName), set by the level builder.</summary>
+		public static string NombreDeNivel { get { return Application.nombreNivel; } set { Application.nombreNivel = value; } }
 
 		public static void Cuadro() { Motor.Cuadro(); }
 		public static void Esperar(float segundos) { int n = Mathf.Max(1, Mathf.RoundToInt(segundos / Paso)); for (int i = 0; i < n && !Application.salir; i++) Motor.Cuadro(); }

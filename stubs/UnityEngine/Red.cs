@@ -39,6 +39,9 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return peticion.IsCompleted; } }
+		/// <summary>A coroutine that yields on a request resumes once it is done: the host waits for it
+		/// (up to 30 s), so a run does not depend on how fast the frames go.</summary>
+		internal bool Esperar() { peticion.Wait(TimeSpan.FromSeconds(30)); return true; }
 		public string text { get { return isDone ? peticion.Result.Item1 ?? "" : ""; } }
 		public string error { get { return isDone ? peticion.Result.Item2 : null; } }
 		public void Dispose() { }

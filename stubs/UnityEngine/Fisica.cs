@@ -102,7 +102,9 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static Vector3 _gravity = new Vector3(0, -9.81f, 0);
+		/// <summary>A property, as in the engine: a method called on it (Set) changes only a copy.</summary>
+		public static Vector3 gravity { get { return _gravity; } set { _gravity = value; } }
 
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distancia) { return Raycast(ray, out hit, distancia, ~0); }

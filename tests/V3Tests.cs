@@ -1,0 +1,47 @@
+// K1 (jobs.md): the coconut launcher of the V3 scene and its test walker (ExampleClass).
+using Xunit;
+
+public class V3Tests
+{
+	const string Lanzadores = "show lanzacoco_1\nshow lanzacoco_2\nshow lanzacoco_3\nshow lanzacoco_4\n";
+
+	[Fact]
+	public void K1_k_lanza_un_coco_a_kirm_que_lo_mata_y_cae_hasta_que_se_quita()
+	{
+		string s = Jugar.Correr(6, "key k\n" + Lanzadores + "wait 0.1\nshow kirm_admiracion\nwait 9\nshow kirm\nshow Hit\nshow Black_Hit\n"
+			+ "show V3_coco(Clone)\nget V3_animationEvents_kirm.objetivo\nwait 12\nshow V3_coco(Clone)\n");
+		Assert.Contains("objetivo=  1", s);
+		Assert.Contains("color=RGBA(1.000, 0.000, 0.000, 1.000)", s);
+		Assert.Contains("particulas: emit=True", Jugar.Tras(s, "kirm_admiracion:"));
+		Assert.Contains("animator: estado=Idle muerte=\"trigger\"", Jugar.Tras(s, "kirm: activo"));
+		Assert.Contains("reproducido=1", Jugar.Tras(s, "Hit: activo"));
+		Assert.Contains("reproducido=1", Jugar.Tras(s, "Black_Hit: activo"));
+		Assert.Matches(@"velocidad=\(-?[\d.]+, -\d\d[\d.]*, -?[\d.]+\) gravedad=True", s);
+		Assert.Contains("V3_animationEvents_kirm.objetivo = False", s);
+		Assert.Contains("no hay objeto V3_coco(Clone)", s);
+	}
+
+	[Fact]
+	public void K1_s_prefiere_a_suri_luego_a_kirm_y_sin_objetivo_el_lanzador_se_pone_azul()
+	{
+		string s = Jugar.Correr(6, "key s\nwait 0.1\nshow suri_admiracion\nwait 9\nshow suri\nshow kirm\n"
+			+ "key s\nwait 10\nshow kirm\nkey k\n" + Lanzadores);
+		string primero = s.Substring(0, s.IndexOf("objetivo=  1"));
+		Assert.Contains("objetivo=  2", primero);
+		Assert.Contains("particulas: emit=True", Jugar.Tras(primero, "suri_admiracion:"));
+		Assert.Contains("muerte=\"trigger\"", Jugar.Tras(primero, "suri: activo"));
+		Assert.DoesNotContain("muerte", Jugar.Tras(primero, "kirm: activo"));
+		Assert.Contains("muerte=\"trigger\"", Jugar.Tras(s, "kirm: activo"));
+		Assert.DoesNotContain("objetivo=  0", s);
+		Assert.Contains("color=RGBA(0.000, 0.000, 1.000, 1.000)", s);
+	}
+
+	[Fact]
+	public void K1_el_caminante_va_donde_se_hace_clic_y_su_Velocidad_sigue_a_su_rapidez()
+	{
+		string s = Jugar.Correr(6, "click 1500 250\nwait 0.5\nshow caminante\nwait 3\nshow caminante\n");
+		Assert.Contains("Velocidad=3.5", s);
+		Assert.Contains("caminante: activo=True tag=Untagged pos=(7.5, 0.0, -5.7)", s);
+		Assert.Contains("Velocidad=0", Jugar.Tras(s, "caminante: activo"));
+	}
+}

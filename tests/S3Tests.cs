@@ -17,12 +17,14 @@ public class S3Tests
 			+ "send kirm disparador coger_stick_gong_cogido\nshow stick_gong2\nshow stick_kirm\nget S3_gong.stickCogido\n"
 			+ "clickon cara_gong1\nwait 5\nshow kirm\nshow columna1\nclickon cara_gong1\nwait 0.3\n"
 			+ "show gongs/gong1/ondas\nwait 0.2\nshow gongs/gong1/ondas\nwait 0.6\nshow gongs/gong1/ondas\n"
-			+ "clickon salto1_0\nwait 3\nshow gongs/gong1/marca_gong1\nshow columna1\n");
+			+ "clickon salto1_0\nwait 3\nshow gongs/gong1/marca_gong1\nshow columna1\n"
+			+ "send kirm disparador coger_stick_gong_soltar\nshow stick_gong2\nshow stick_kirm\nget S3_gong.stickCogido\n");
 		Assert.Contains("Animacion patada_stick en stick_gong2", s);
-		Assert.Contains("renderer: enabled=False", Entre(s, "stick_gong2: activo", "stick_kirm:"));
-		Assert.Contains("renderer: enabled=True", Jugar.Tras(s, "stick_kirm: activo"));
-		Assert.Contains("S3_gong.stickCogido = True", s);
-		string llegada = Entre(s, "kirm: activo", "columna1:");
+		string[] palos = s.Split("stick_gong2: activo");
+		Assert.Contains("renderer: enabled=False", palos[1].Split("stick_kirm:")[0]);
+		Assert.Contains("renderer: enabled=True", palos[1].Split("stick_kirm:")[1]);
+		Assert.Contains("S3_gong.stickCogido = True", palos[1]);
+		string llegada = Entre(s, "\nkirm: activo", "columna1:");
 		Assert.Contains("pos=(3.0, 0.0, 6.5)", llegada);
 		Assert.Contains("S3_GolpearGong=\"trigger\"", llegada);
 		Assert.Contains("anguloDeGiro=6.02", llegada);
@@ -37,6 +39,11 @@ public class S3Tests
 		Assert.Contains("emit=False", ondas[3]);
 		Assert.Contains("trigger=False", Entre(s, "marca_gong1: activo", "columna1:"));
 		Assert.Contains("columna1: activo=True tag=Untagged pos=(3.0, 2.0, 12.0)", Jugar.Tras(s, "marca_gong1: activo"));
+		// Dropped: back where the first stick lay, shown, and the hand empty.
+		Assert.Contains("=True tag=Untagged pos=(-2.4, 0.1, 3.0)", palos[2]);
+		Assert.Contains("renderer: enabled=True", palos[2].Split("stick_kirm:")[0]);
+		Assert.Contains("renderer: enabled=False", palos[2].Split("stick_kirm:")[1]);
+		Assert.Contains("S3_gong.stickCogido = False", palos[2]);
 	}
 
 	[Fact]

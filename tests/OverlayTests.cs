@@ -60,6 +60,7 @@ public class OverlayTests
 		Assert.Contains("Nivel cargado: 0", s);
 		Assert.Contains("\"Quit\"", s);
 		Assert.EndsWith("Application.Quit\nSalida pedida por la aplicacion (Application.Quit)\n", s);
+		Assert.Contains("Nivel cargado: 1", Jugar.Correr(6, Pausa + "click 960 264\nwait 0.5\n"));
 	}
 
 	[Fact]

@@ -33,9 +33,9 @@ public class S2__Cinematicas_corrutinas : MonoBehaviour {
 
 	void Update () {
 		if(_cinematica_final && !_cinematica_final_echo){
-			// Marked done first, so the request is taken once and the beams keep their last state.
+			// Marked done first, so the request is taken once and the beams keep their last state;
+			// the request stays set, as the mirrors keep theirs while it is.
 			_cinematica_final_echo = true;
-			_cinematica_final = false;
 			StartCoroutine("cinematica_final");
 		}
 	}

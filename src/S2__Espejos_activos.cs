@@ -39,8 +39,9 @@ public class S2__Espejos_activos : MonoBehaviour {
 	public Texture2D[] texturas_colores;
 
 	/// <summary>
-	/// Statics survive a scene load, so the starting layout is set again here: only stand 4 holds
-	/// a mirror, at position 1, which is the look S2__Rayos_activos.Start gives the beams.
+	/// Statics survive a scene load, so they are set again here: stand 4 holds a mirror at position
+	/// 1, which is the look S2__Rayos_activos.Start gives the beams; Start reads the rest from the
+	/// scene.
 	/// </summary>
 	void Awake () {
 		espejo_ocultar = null;
@@ -60,18 +61,30 @@ public class S2__Espejos_activos : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The stand mirrors are shown or hidden to match the layout, since the stand scripts decide
-	/// between pick, place and swap by whether the mirror is active.
+	/// The scene holds the starting layout, as the stand scripts decide between pick, place and
+	/// swap by whether the mirror is active: a stand whose mirror is shown holds it at position 1
+	/// (stand 4 and the stands that keep the spare mirrors), one whose mirror is hidden is empty.
 	/// </summary>
 	void Start () {
 		if(espejos_soportes != null){
 			for(int i = 0; i < espejos_soportes.Length && i < 6; i++){
 				if(espejos_soportes[i] != null){
-					espejos_soportes[i].SetActive(posicionSoporte(i + 1) > 0);
+					ponerPosicion(i + 1, espejos_soportes[i].activeSelf ? 1 : 0);
 				}
 			}
 		}
 		actualizarColores();
+	}
+
+	void ponerPosicion (int soporte, int posicion) {
+		switch(soporte){
+			case 1: espejo1_posicion = posicion; break;
+			case 2: espejo2_posicion = posicion; break;
+			case 3: espejo3_posicion = posicion; break;
+			case 4: espejo4_posicion = posicion; break;
+			case 5: espejo5_posicion = posicion; break;
+			case 6: espejo6_posicion = posicion; break;
+		}
 	}
 
 	void Update () {

@@ -19,15 +19,8 @@ public class v4_coco2 : MonoBehaviour {
 	/// </summary>
 	public float tiempoVidaCoco = 10f;
 
-	/// <summary>
-	/// Distance past the target after which a coconut that hit nothing goes harmless.
-	/// </summary>
-	public float margenObjetivo = 2f;
-
 	private bool activo = false;
 	private Rigidbody rb;
-	private Vector3 origen;
-	private float distanciaObjetivo;
 
 	/// <summary>
 	/// Activar and Lanzar arrive right after the clone is made, before its Start, so the body is
@@ -55,9 +48,7 @@ public class v4_coco2 : MonoBehaviour {
 			Desactivar();
 			return;
 		}
-		origen = transform.position;
-		Vector3 direccion = V4_lanzacoco.target.transform.position - origen;
-		distanciaObjetivo = direccion.magnitude;
+		Vector3 direccion = V4_lanzacoco.target.transform.position - transform.position;
 		cuerpo().velocity = direccion.normalized * velocidad;
 		Destroy(gameObject, tiempoVidaCoco);
 	}
@@ -70,25 +61,5 @@ public class v4_coco2 : MonoBehaviour {
 
 	public bool cocoActivo () {
 		return activo;
-	}
-
-	/// <summary>
-	/// A coconut that flew past its target without a hit is no longer a threat to anyone behind it.
-	/// </summary>
-	void FixedUpdate () {
-		if(activo && distanciaObjetivo > 0f && (transform.position - origen).magnitude > distanciaObjetivo + margenObjetivo){
-			Desactivar();
-		}
-	}
-
-	/// <summary>
-	/// A cover takes the blow: the coconut goes harmless on it. A hero's target
-	/// (V4_Collision_kirm_suri) deactivates the coconut itself once it has counted the hit, and any
-	/// other contact, such as the ground or a hero's body, leaves it live on its way to the target.
-	/// </summary>
-	void OnCollisionEnter (Collision collision) {
-		if(activo && collision.gameObject.GetComponent<V4_Coberturas>() != null){
-			Desactivar();
-		}
 	}
 }

@@ -10,7 +10,7 @@ public class iTween : MonoBehaviour
 	bool mover;
 	Vector3 desde, hasta;
 	Quaternion rotDesde, rotHasta;
-	float duracion, transcurrido;
+	float duracion, inicio;
 	EaseType curva = EaseType.easeInOutCubic;
 
 	public static Hashtable Hash(params object[] args)
@@ -32,6 +32,7 @@ public class iTween : MonoBehaviour
 		iTween nuevo = objetivo.AddComponent<iTween>();
 		nuevo.mover = mueve;
 		nuevo.duracion = args.ContainsKey("time") ? System.Convert.ToSingle(args["time"]) : 1f;
+		nuevo.inicio = Time.time;
 		if (args.ContainsKey("easetype")) nuevo.curva = (EaseType)args["easetype"];
 		nuevo.desde = objetivo.transform.position;
 		nuevo.rotDesde = objetivo.transform.rotation;
@@ -56,10 +57,11 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
-		transcurrido += Time.deltaTime;
-		float t = duracion <= 0 ? 1 : Mathf.Clamp01(transcurrido / duracion), c = Curva(t);
+		// Timed from the call as WaitForSeconds is, so a wait of the same length sees the move done.
+		bool fin = duracion <= 0 || Time.time >= inicio + duracion;
+		float t = fin ? 1 : Mathf.Clamp01((Time.time - inicio) / duracion), c = Curva(t);
 		if (mover) transform.position = desde + (hasta - desde) * c;
 		else transform.rotation = Quaternion.Slerp(rotDesde, rotHasta, c);
-		if (t >= 1) Destroy(this);
+		if (fin) Destroy(this);
 	}
 }

@@ -19,15 +19,16 @@ public class V4Tests
 	[Fact]
 	public void V1_el_splash_arranca_la_intro_el_mono_lanza_a_la_marca_y_vuelve_el_control()
 	{
-		string s = Jugar.Correr(2, "screen\nclick 960 540\nwait 2.5\nshow mono\nsend mono disparador lanzar\nwait 3\n"
-			+ "get V4_Cinematicas_Textos.texto_estrella\nshow kirm\nwait 7.5\nshow camara\nwait 7.5\nget V4_Cinematicas_Textos.texto_estrella\n"
+		string s = Jugar.Correr(2, "screen\nclick 960 540\nwait 2\nshow kirm_admiracion\nwait 0.5\nshow mono\nsend mono disparador lanzar\n"
+			+ "wait 3\nget V4_Cinematicas_Textos.texto_estrella\nshow suri\nwait 7.5\nshow camara\nwait 7.5\nget V4_Cinematicas_Textos.texto_estrella\n"
 			+ "get Control_personaje.modo_cinematica\nwait 4.5\nget Control_personaje.modo_cinematica\nshow camara\nshow kirm\n");
 		Assert.Contains("Texture (0, 0, 1920, 1080) \"splash16_9\"", s);
 		Assert.Contains("Suena selva_derecha en ambienteDerecho", s);
 		Assert.Contains("lanzar=True", Jugar.Tras(s, "mono: activo"));
 		Assert.Contains("texto_estrella = \"That monkey is blocking the way!", s);
 		Assert.Contains("Suena hoku_bloquea en vozHoku", s);
-		Assert.Matches("Speed=0 .*susto=\"trigger\"", Jugar.Tras(s, "kirm: activo"));
+		Assert.Contains("particulas: emit=True", s);
+		Assert.Matches("Speed=0 susto=True", s);
 		Assert.Contains("camara: activo=True tag=MainCamera pos=(0.0, 4.0, 8.0)", s);
 		Assert.Contains("Suena grito en mono", s);
 		Assert.Contains("texto_estrella = \"Behind that monkey is the jungle exit!", s);

@@ -110,12 +110,21 @@ namespace UnityEngine
 			bool sigue;
 			try { sigue = c.rutina.MoveNext(); }
 			catch (Exception e) { Debug.LogException(e); sigue = false; }
-			if (!sigue) { c.terminada = true; return; }
+			if (!sigue)
+			{
+				// As the engine does, the coroutine waiting on this one goes on in the same frame.
+				c.terminada = true;
+				Coroutine p = c.esperando;
+				c.esperando = null;
+				if (p != null && !p.terminada && p.espera == c) { p.reanudada = cuadro; Avanzar(p); }
+				return;
+			}
 			object y = c.rutina.Current;
 			if (y is WaitForSeconds w) c.espera = new WaitForSeconds(Time.time + w.segundos);
 			else if (y is IEnumerator anidada) c.espera = Iniciar(c.dueno, anidada, null);
 			else if (y is Coroutine || y is WWW || y is AsyncOperation) c.espera = y;
 			else c.espera = new object();
+			if (c.espera is Coroutine hija && !hija.terminada) hija.esperando = c;
 		}
 
 		internal static void ComponenteNuevo(Component c)
@@ -203,7 +212,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour mb in objetos.ToArray().Where(g => !g.destruido && g.activeInHierarchy).SelectMany(g => g.componentes.OfType<MonoBehaviour>()).ToArray())
 			{
-				foreach (Coroutine c in mb.rutinas.ToArray()) Avanzar(c);
+				foreach (Coroutine c in mb.rutinas.ToArray()) if (c.reanudada != cuadro) Avanzar(c);
 				mb.rutinas.RemoveAll(c => c.terminada);
 			}
 			foreach (Animator a in Todos<Animator>()) a.Paso();

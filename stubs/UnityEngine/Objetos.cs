@@ -249,6 +249,9 @@ namespace UnityEngine
 		[NonSerialized] internal bool terminada;
 		[NonSerialized] internal object espera;
 		[NonSerialized] internal MonoBehaviour dueno;
+		/// <summary>The coroutine that waits on this one, resumed as soon as this one ends.</summary>
+		[NonSerialized] internal Coroutine esperando;
+		[NonSerialized] internal int reanudada = -1;
 	}
 
 	public class YieldInstruction { }

@@ -19,7 +19,9 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public bool mute;
-		public float volume = 1;
+		float volumen = 1;
+		/// <summary>Kept within 0..1, as the engine keeps it.</summary>
+		public float volume { get { return volumen; } set { volumen = Mathf.Clamp01(value); } }
 		public float pitch = 1;
 		public bool playOnAwake;
 		public bool ignoreListenerPause;

@@ -85,6 +85,7 @@ namespace UnityEngine
 			Coroutine c = new Coroutine { rutina = rutina, nombre = nombre, dueno = mb };
 			if (!mb.gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!"); c.terminada = true; return c; }
 			mb.rutinas.Add(c);
+			c.reanudada = cuadro;
 			Avanzar(c);
 			return c;
 		}

@@ -18,7 +18,6 @@ namespace UnityEngine
 		public Texture2D() : this(1, 1) { }
 		public Texture2D(int ancho, int alto) { width = ancho; height = alto; pixeles = new Color[ancho * alto]; }
 		public void SetPixel(int x, int y, Color c) { pixeles[y * width + x] = c; }
-		public Color GetPixel(int x, int y) { return pixeles[y * width + x]; }
 		public void Apply() { }
 	}
 
@@ -27,7 +26,6 @@ namespace UnityEngine
 		public Texture mainTexture;
 		public Color color = Color.white;
 		public Material() { }
-		public Material(Material m) { mainTexture = m.mainTexture; color = m.color; }
 	}
 
 	public class Renderer : Component
@@ -35,17 +33,15 @@ namespace UnityEngine
 		bool _enabled = true;
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
-	public class MeshRenderer : Renderer { }
 
-	public enum LightType { Spot, Directional, Point }
+
+	public class MeshRenderer : Renderer { }
 
 	public class Light : Behaviour
 	{
 		public float intensity = 1;
-		public float range = 10;
 		public Color color = Color.white;
 	}
 
@@ -53,7 +49,6 @@ namespace UnityEngine
 	{
 		public bool emit = true;
 		public float maxEmission = 50;
-		public float minEmission = 50;
 		bool _enabled = true;
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
 	}
@@ -61,13 +56,10 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float gravityModifier;
-		public bool loop;
 		[NonSerialized] int reproducciones;
-		public bool isPlaying { get { return reproducciones > 0; } }
 		/// <summary>How many times it was played.</summary>
 		public int Reproducciones { get { return reproducciones; } }
 		public void Play() { reproducciones++; Debug.Log("Particulas " + name); }
-		public void Stop() { reproducciones = 0; }
 		public struct Particle { public Vector3 position; public Vector3 velocity; }
 	}
 
@@ -76,10 +68,8 @@ namespace UnityEngine
 	public class GUIContent
 	{
 		public string text = "";
-		public Texture image;
 		public GUIContent() { }
 		public GUIContent(string texto) { text = texto; }
-		public GUIContent(Texture imagen) { image = imagen; }
 		public static GUIContent none { get { return new GUIContent(); } }
 	}
 
@@ -91,26 +81,15 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.white;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class GUIStyle
 	{
 		public string name = "";
 		public int fontSize;
 		public GUIStyleState normal = new GUIStyleState();
-		public GUIStyleState hover = new GUIStyleState();
-		public GUIStyleState active = new GUIStyleState();
 		public RectOffset padding = new RectOffset();
-		public RectOffset margin = new RectOffset();
-		public TextAnchor alignment;
-		public FontStyle fontStyle;
-		public bool wordWrap;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle otro) { fontSize = otro.fontSize; alignment = otro.alignment; }
 	}
 
 	public class GUISkin : Object
@@ -125,7 +104,6 @@ namespace UnityEngine
 			customStyles = new GUIStyle[estilos];
 			for (int i = 0; i < estilos; i++) customStyles[i] = new GUIStyle { name = "estilo" + i, normal = new GUIStyleState { background = new Texture2D(1, 1) { name = "estilo" + i } } };
 		}
-		public GUIStyle GetStyle(string n) { return customStyles.FirstOrDefault(s => s.name == n) ?? new GUIStyle(); }
 	}
 
 	public static class GUI
@@ -149,9 +127,6 @@ namespace UnityEngine
 		public static GUISkin skin { get { return _skin ?? porDefecto; } set { _skin = value; } }
 		public static int depth;
 		public static Color backgroundColor = Color.white;
-		public static Color color = Color.white;
-		public static Color contentColor = Color.white;
-		public static bool enabled = true;
 
 		internal static List<Control> ultima = new List<Control>();
 		static List<Control> actual = new List<Control>();
@@ -178,7 +153,7 @@ namespace UnityEngine
 				.OrderBy(m => profundidades.TryGetValue(m, out int d) ? d : 0).ToList();
 			foreach (MonoBehaviour mb in conGui)
 			{
-				_skin = null; depth = 0; backgroundColor = Color.white; color = Color.white; enabled = true;
+				_skin = null; depth = 0; backgroundColor = Color.white;
 				dueno = mb.name + "." + mb.GetType().Name;
 				Motor.Llamar(mb, "OnGUI");
 				profundidades[mb] = depth;
@@ -198,24 +173,17 @@ namespace UnityEngine
 
 		static bool Pulsado(Rect r)
 		{
-			if (!pulsacion || !enabled || !r.Contains(raton)) return false;
+			if (!pulsacion || !r.Contains(raton)) return false;
 			pulsacion = false;
 			return true;
 		}
 
 		public static void Label(Rect r, string texto) { Anotar("Label", r, texto); }
-		public static void Label(Rect r, string texto, GUIStyle estilo) { Anotar("Label", r, texto); }
-		public static void Label(Rect r, GUIContent c) { Anotar("Label", r, c.text); }
-		public static void Box(Rect r, string texto) { Anotar("Box", r, texto); }
 		public static void Box(Rect r, GUIContent c) { Anotar("Box", r, c.text); }
 		public static void DrawTexture(Rect r, Texture t) { DrawTexture(r, t, ScaleMode.StretchToFill); }
 		public static void DrawTexture(Rect r, Texture t, ScaleMode modo) { Anotar("Texture", r, t == null ? "(none)" : t.name ?? ""); }
-		public static void DrawTexture(Rect r, Texture t, ScaleMode modo, bool alfa) { DrawTexture(r, t, modo); }
 
 		public static bool Button(Rect r, string texto) { Anotar("Button", r, texto); return Pulsado(r); }
-		public static bool Button(Rect r, Texture t) { Anotar("Button", r, t == null ? "" : t.name); return Pulsado(r); }
-		public static bool Button(Rect r, GUIContent c) { Anotar("Button", r, c.text); return Pulsado(r); }
-		public static bool Button(Rect r, string texto, GUIStyle estilo) { return Button(r, texto); }
 
 		public static bool Toggle(Rect r, bool valor, string texto)
 		{
@@ -224,7 +192,6 @@ namespace UnityEngine
 			c.Texto = texto + (valor ? " [x]" : " [ ]");
 			return valor;
 		}
-		public static bool Toggle(Rect r, bool valor, GUIContent c) { return Toggle(r, valor, c.text); }
 
 		public static float HorizontalSlider(Rect r, float valor, float min, float max)
 		{
@@ -235,9 +202,6 @@ namespace UnityEngine
 		}
 
 		public static string TextArea(Rect r, string texto, int largo) { return Texto("TextArea", r, texto, largo); }
-		public static string TextArea(Rect r, string texto) { return Texto("TextArea", r, texto, -1); }
-		public static string TextField(Rect r, string texto, int largo) { return Texto("TextField", r, texto, largo); }
-		public static string TextField(Rect r, string texto) { return Texto("TextField", r, texto, -1); }
 
 		static string Texto(string tipo, Rect r, string texto, int largo)
 		{
@@ -255,6 +219,5 @@ namespace UnityEngine
 
 		public static void SetNextControlName(string nombre) { siguienteNombre = nombre; }
 		public static string GetNameOfFocusedControl() { return foco != null && !foco.StartsWith("Text") ? foco : ""; }
-		public static void FocusControl(string nombre) { foco = nombre; }
 	}
 }

@@ -29,9 +29,6 @@ namespace UnityEngine
 	{
 		public Vector3 center, size;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents { get { return size / 2; } }
-		public Vector3 min { get { return center - size / 2; } }
-		public Vector3 max { get { return center + size / 2; } }
 	}
 
 	public class CharacterController : Collider
@@ -39,9 +36,6 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		public float height = 2f;
 		internal override Vector3 Medida { get { return new Vector3(radius * 2, height, radius * 2); } }
-		public bool isGrounded { get { return true; } }
-		public void Move(Vector3 d) { transform.position += d; }
-		public void SimpleMove(Vector3 v) { transform.position += v * Time.deltaTime; }
 	}
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
@@ -52,7 +46,6 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 		public float mass = 1;
-		public float drag;
 
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode modo)
@@ -81,7 +74,6 @@ namespace UnityEngine
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct Ray
@@ -97,7 +89,6 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
@@ -122,10 +113,6 @@ namespace UnityEngine
 				}
 			}
 			return alguno;
-		}
-		public static bool Raycast(Vector3 origen, Vector3 direccion, float distancia)
-		{
-			return Raycast(new Ray(origen, direccion), out RaycastHit h, distancia);
 		}
 	}
 
@@ -247,7 +234,6 @@ namespace UnityEngine
 		public float stoppingDistance;
 		public float radius = 0.5f;
 		public float height = 2;
-		public float acceleration = 8;
 		public bool updatePosition = true;
 		public bool updateRotation = true;
 		Vector3 destino;
@@ -261,15 +247,10 @@ namespace UnityEngine
 		}
 		public bool SetDestination(Vector3 d) { destination = d; return true; }
 		public bool pathPending { get { return false; } }
-		public bool hasPath { get { return conDestino && remainingDistance > stoppingDistance; } }
 		public float remainingDistance { get { return conDestino ? Plano(destino - transform.position).magnitude : 0; } }
 		public Vector3 desiredVelocity { get { return enabled && remainingDistance > stoppingDistance ? Plano(destino - transform.position).normalized * speed : Vector3.zero; } }
 		/// <summary>The speed the agent really moves at; what a script sets here does not steer it.</summary>
 		public Vector3 velocity { get { return vel; } set { } }
-		public void Stop() { conDestino = false; vel = Vector3.zero; }
-		public void ResetPath() { conDestino = false; }
-		public void Resume() { }
-		public void Warp(Vector3 p) { transform.position = p; conDestino = false; }
 
 		static Vector3 Plano(Vector3 v) { return new Vector3(v.x, 0, v.z); }
 
@@ -290,9 +271,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000;
-		public float depth;
 
 		/// <summary>The enabled camera on an active object tagged "MainCamera".</summary>
 		public static Camera main
@@ -305,7 +283,6 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public static Camera[] allCameras { get { return Motor.Todos<Camera>().Where(c => c.enabled).ToArray(); } }
 		float Aspecto { get { return (float)Screen.width / Screen.height; } }
 		float Tan { get { return Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
 
@@ -321,12 +298,6 @@ namespace UnityEngine
 			float nx = s.x / Screen.width * 2 - 1, ny = s.y / Screen.height * 2 - 1;
 			Vector3 d = new Vector3(nx * Tan * Aspecto, ny * Tan, 1);
 			return new Ray(transform.position, transform.rotation * d);
-		}
-		public Vector3 ScreenToWorldPoint(Vector3 s)
-		{
-			Ray r = ScreenPointToRay(s);
-			Vector3 dl = Quaternion.Inverse(transform.rotation) * r.direction;
-			return r.origin + r.direction * (s.z / dl.z);
 		}
 	}
 }

@@ -4,6 +4,4 @@ using UnityEngine;
 
 public class GrayscaleEffect : MonoBehaviour
 {
-	public Texture textureRamp;
-	public float rampOffset;
 }

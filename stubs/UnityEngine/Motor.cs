@@ -313,7 +313,7 @@ namespace UnityEngine
 		public static string NombreDeNivel { get { return Application.nombreNivel; } set { Application.nombreNivel = value; } }
 
 		public static void Cuadro() { Motor.Cuadro(); }
-		public static void Esperar(float segundos) { int n = Mathf.Max(1, Mathf.RoundToInt(segundos / Paso)); for (int i = 0; i < n && !Application.salir; i++) Motor.Cuadro(); }
+		public static void Esperar(float segundos) { int n = Math.Max(1, Mathf.RoundToInt(segundos / Paso)); for (int i = 0; i < n && !Application.salir; i++) Motor.Cuadro(); }
 
 		public static void Tecla(string nombre) { Input.teclasPulsadas.Add(nombre.ToLowerInvariant()); }
 		public static void PulsarRaton(int boton) { Input.PulsarBoton(boton); }

@@ -40,15 +40,8 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.persistente = true;
 		}
 
-		public static Object Instantiate(Object original) { return Clonador.Clonar(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clonador.Clonar(original, position, rotation); }
 
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in Motor.objetos.ToArray())
-				if (go.activeInHierarchy) { T c = go.GetComponent(typeof(T)) as T; if (c) return c; }
-			return null;
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -124,19 +117,6 @@ namespace UnityEngine
 		{
 			return componentes.Where(c => !c.destruido && c is T).Cast<T>().ToArray();
 		}
-		public T GetComponentInChildren<T>() where T : class
-		{
-			T c = GetComponent<T>();
-			if (c != null) return c;
-			foreach (Transform h in transform.hijos) { c = h.gameObject.GetComponentInChildren<T>(); if (c != null) return c; }
-			return null;
-		}
-		public T[] GetComponentsInChildren<T>() where T : class
-		{
-			List<T> lista = new List<T>(GetComponents<T>());
-			foreach (Transform h in transform.hijos) lista.AddRange(h.gameObject.GetComponentsInChildren<T>());
-			return lista.ToArray();
-		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type t)
@@ -153,14 +133,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { Motor.Mensaje(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { Motor.Mensaje(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Motor.Mensaje(this, methodName, value, true, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Motor.Mensaje(this, methodName, null, false, options); }
-		public void BroadcastMessage(string methodName)
-		{
-			Motor.Mensaje(this, methodName, null, false, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform h in transform.hijos.ToArray()) h.gameObject.BroadcastMessage(methodName);
-		}
 
-		public bool CompareTag(string t) { return tag == t; }
 
 		public static GameObject Find(string nombre)
 		{
@@ -184,11 +157,6 @@ namespace UnityEngine
 			foreach (GameObject go in Motor.objetos.ToArray())
 				if (go && go.tag == t && go.activeInHierarchy) return go;
 			return null;
-		}
-		public static GameObject FindGameObjectWithTag(string t) { return FindWithTag(t); }
-		public static GameObject[] FindGameObjectsWithTag(string t)
-		{
-			return Motor.objetos.Where(go => go && go.tag == t && go.activeInHierarchy).ToArray();
 		}
 	}
 
@@ -216,14 +184,10 @@ namespace UnityEngine
 		public Component GetComponent(Type t) { return _gameObject.GetComponent(t); }
 		public Component GetComponent(string t) { return _gameObject.GetComponent(t); }
 		public T[] GetComponents<T>() where T : class { return _gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return _gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : class { return _gameObject.GetComponentsInChildren<T>(); }
-		public bool CompareTag(string t) { return _gameObject.tag == t; }
 
 		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { _gameObject.BroadcastMessage(methodName); }
 	}
 
 	public class Behaviour : Component
@@ -262,14 +226,11 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { segundos = seconds; }
 	}
 
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal List<Coroutine> rutinas = new List<Coroutine>();
 
-		public bool useGUILayout = true;
 
 		public static void print(object message) { Debug.Log(message); }
 
@@ -284,13 +245,8 @@ namespace UnityEngine
 			return r is IEnumerator e ? Motor.Iniciar(this, e, methodName) : null;
 		}
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in rutinas) if (c.nombre == methodName) c.terminada = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in rutinas) if (c.rutina == routine) c.terminada = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.terminada = true; }
 		public void StopAllCoroutines() { foreach (Coroutine c in rutinas) c.terminada = true; }
 
 		public void Invoke(string methodName, float time) { Motor.invocaciones.Add(new Motor.Invocacion { dueno = this, metodo = methodName, cuando = Time.time + time }); }
-		public void CancelInvoke() { Motor.invocaciones.RemoveAll(i => i.dueno == this); }
-		public void CancelInvoke(string methodName) { Motor.invocaciones.RemoveAll(i => i.dueno == this && i.metodo == methodName); }
-		public bool IsInvoking(string methodName) { return Motor.invocaciones.Any(i => i.dueno == this && i.metodo == methodName); }
 	}
 }

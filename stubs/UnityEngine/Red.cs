@@ -11,15 +11,13 @@ namespace UnityEngine
 	{
 		internal List<KeyValuePair<string, string>> campos = new List<KeyValuePair<string, string>>();
 		public void AddField(string nombre, string valor) { campos.Add(new KeyValuePair<string, string>(nombre, valor ?? "")); }
-		public void AddField(string nombre, int valor) { AddField(nombre, valor.ToString()); }
 	}
 
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient cliente = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Task<(string, string)> peticion;
 
-		public WWW(string url) { peticion = Pedir(() => cliente.GetAsync(url)); }
 		public WWW(string url, WWWForm form)
 		{
 			peticion = Pedir(() => cliente.PostAsync(url, new FormUrlEncodedContent(form.campos)));
@@ -44,6 +42,5 @@ namespace UnityEngine
 		internal bool Esperar() { peticion.Wait(TimeSpan.FromSeconds(30)); return true; }
 		public string text { get { return isDone ? peticion.Result.Item1 ?? "" : ""; } }
 		public string error { get { return isDone ? peticion.Result.Item2 : null; } }
-		public void Dispose() { }
 	}
 }

@@ -12,17 +12,13 @@ namespace UnityEngine
 		public static float time { get { return _time; } }
 		public static float deltaTime { get { return _delta; } }
 		public static float fixedDeltaTime { get { return Host.Paso; } set { } }
-		public static float unscaledDeltaTime { get { return Host.Paso; } }
-		public static float realtimeSinceStartup { get { return _real; } }
 		public static float timeSinceLevelLoad { get { return _time - _cargado; } }
 		public static float timeScale { get { return _escala; } set { _escala = value; } }
-		public static int frameCount { get { return Motor.cuadro; } }
 		internal static void Avanzar() { _delta = Host.Paso * _escala; _time += _delta; _real += Host.Paso; }
 		internal static void AlCargar() { _cargado = _time; }
 		internal static void Reiniciar() { _time = 0; _delta = 0; _escala = 1; _real = 0; _cargado = 0; }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Mouse0, Mouse1 }
 
 	public static class Input
 	{
@@ -47,16 +43,7 @@ namespace UnityEngine
 		}
 		internal static void DespuesDelCuadro() { }
 
-		static string Nombre(KeyCode k)
-		{
-			string n = k.ToString().ToLowerInvariant();
-			return n.StartsWith("alpha") ? n.Substring(5) : n;
-		}
 		public static bool GetKeyDown(string nombre) { return teclasCuadro.Contains(nombre.ToLowerInvariant()); }
-		public static bool GetKeyDown(KeyCode k) { return GetKeyDown(Nombre(k)); }
-		public static bool GetKey(string nombre) { return GetKeyDown(nombre); }
-		public static bool GetKey(KeyCode k) { return GetKeyDown(k); }
-		public static bool GetKeyUp(string nombre) { return false; }
 
 		static int Boton(string nombre)
 		{
@@ -65,11 +52,8 @@ namespace UnityEngine
 		}
 		public static bool GetButtonDown(string nombre) { return bajado[Boton(nombre)]; }
 		public static bool GetButtonUp(string nombre) { return subido[Boton(nombre)]; }
-		public static bool GetButton(string nombre) { return abajo[Boton(nombre)]; }
 		public static bool GetMouseButtonDown(int b) { return bajado[b]; }
 		public static bool GetMouseButtonUp(int b) { return subido[b]; }
-		public static bool GetMouseButton(int b) { return abajo[b]; }
-		public static float GetAxis(string nombre) { return 0; }
 	}
 
 	public class AsyncOperation : YieldInstruction
@@ -77,7 +61,6 @@ namespace UnityEngine
 		internal int nivel;
 		internal int cuadroFin;
 		public bool isDone { get { return Motor.cuadro >= cuadroFin; } }
-		public float progress { get { return isDone ? 1 : 0.5f; } }
 	}
 
 	public static class Application
@@ -90,7 +73,6 @@ namespace UnityEngine
 		public static int loadedLevel { get { return nivel; } }
 		public static string loadedLevelName { get { return nombreNivel; } }
 		public static string persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "juego-datos");
-		public static bool isLoadingLevel { get { return Motor.nivelPedido >= 0; } }
 
 		public static void LoadLevel(int n) { Motor.nivelPedido = n; Debug.Log("Cargando nivel " + n); }
 		public static AsyncOperation LoadLevelAsync(int n)
@@ -106,11 +88,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Motor.Log(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Motor.Log("Aviso: " + message); }
 		public static void LogError(object message) { Motor.Log("Error: " + message); }
 		public static void LogException(Exception e) { Motor.Log("Excepcion: " + e); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawRay(Vector3 a, Vector3 b) { }
 	}
 
 	public static class Resources
@@ -127,8 +106,6 @@ namespace UnityEngine
 			o.name = ruta;
 			return o;
 		}
-		public static Object Load(string ruta) { return Load(ruta, typeof(Texture2D)); }
-		public static T Load<T>(string ruta) where T : Object { return (T)Load(ruta, typeof(T)); }
 	}
 
 	public static class Screen
@@ -136,7 +113,6 @@ namespace UnityEngine
 		public static int width = 1920;
 		public static int height = 1080;
 		public static bool showCursor = true;
-		public static bool fullScreen;
 	}
 
 	public enum CursorMode { Auto, ForceSoftware }
@@ -154,8 +130,6 @@ namespace UnityEngine
 		public static QualityLevel currentLevel = QualityLevel.Fantastic;
 		public static void IncreaseLevel() { if (currentLevel < QualityLevel.Fantastic) currentLevel++; }
 		public static void DecreaseLevel() { if (currentLevel > QualityLevel.Fastest) currentLevel--; }
-		public static int GetQualityLevel() { return (int)currentLevel; }
-		public static string[] names { get { return Enum.GetNames(typeof(QualityLevel)); } }
 	}
 
 	/// <summary>Answers with this machine's values.</summary>

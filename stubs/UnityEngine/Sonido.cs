@@ -24,7 +24,6 @@ namespace UnityEngine
 		public float volume { get { return volumen; } set { volumen = Mathf.Clamp01(value); } }
 		public float pitch = 1;
 		public bool playOnAwake;
-		public bool ignoreListenerPause;
 		[NonSerialized] bool sonando;
 		[NonSerialized] float tiempo;
 
@@ -37,15 +36,11 @@ namespace UnityEngine
 			tiempo = 0;
 			if (clip != null) Debug.Log("Suena " + clip.name + " en " + name + (mute ? " (mudo)" : ""));
 		}
-		public void Play(ulong retardo) { Play(); }
-		public void PlayOneShot(AudioClip c) { if (c != null) Debug.Log("Suena " + c.name + " en " + name + (mute ? " (mudo)" : "")); }
-		public void PlayOneShot(AudioClip c, float v) { PlayOneShot(c); }
 		public void Stop() { sonando = false; tiempo = 0; }
-		public void Pause() { sonando = false; }
 
 		internal void Paso()
 		{
-			if (!sonando || clip == null || (AudioListener.pause && !ignoreListenerPause)) return;
+			if (!sonando || clip == null || AudioListener.pause) return;
 			tiempo += Host.Paso * pitch;
 			if (tiempo >= clip.length)
 			{
@@ -79,7 +74,6 @@ namespace UnityEngine
 			return nombre == estado || nombre == "Base Layer." + estado;
 		}
 		public float normalizedTime { get { return tiempo; } }
-		public float length { get { return 1; } }
 	}
 
 	public class Animator : Behaviour
@@ -89,32 +83,25 @@ namespace UnityEngine
 		[NonSerialized] float tiempoEstado;
 		[NonSerialized] Quaternion raiz = Quaternion.identity;
 		public float speed = 1;
-		public bool applyRootMotion = true;
 
 		public void SetBool(string n, bool v) { parametros[n] = v; }
 		public bool GetBool(string n) { return parametros.TryGetValue(n, out object v) && v is bool b && b; }
 		public void SetFloat(string n, float v) { parametros[n] = v; }
-		public void SetFloat(string n, float v, float amortiguar, float dt) { parametros[n] = v; }
 		public float GetFloat(string n) { return parametros.TryGetValue(n, out object v) && v is float f ? f : 0; }
 		public void SetInteger(string n, int v) { parametros[n] = v; }
-		public int GetInteger(string n) { return parametros.TryGetValue(n, out object v) && v is int i ? i : 0; }
 		public void SetTrigger(string n) { parametros[n] = "trigger"; }
-		public void ResetTrigger(string n) { parametros.Remove(n); }
 		/// <summary>The parameters as the host prints them.</summary>
 		public IReadOnlyDictionary<string, object> Parametros { get { return parametros; } }
 
 		/// <summary>The current state; clips are assets, so the host sets it (default "Idle").</summary>
 		public string Estado { get { return estado; } set { estado = value; tiempoEstado = 0; } }
 		public void Play(string nombre) { Estado = nombre.StartsWith("Base Layer.") ? nombre.Substring(11) : nombre; }
-		public void CrossFade(string nombre, float t) { Play(nombre); }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int capa) { return new AnimatorStateInfo { estado = estado, tiempo = tiempoEstado }; }
-		public bool IsInTransition(int capa) { return false; }
 
 		public Vector3 deltaPosition { get { return Vector3.zero; } }
 		/// <summary>The root's rotation this frame: it turns toward "AngularSpeed" while walking.</summary>
 		public Quaternion rootRotation { get { return raiz; } }
-		public Quaternion deltaRotation { get { return Quaternion.Inverse(transform.rotation) * raiz; } }
 
 		public void MatchTarget(Vector3 posicion, Quaternion rotacion, AvatarTarget objetivo, MatchTargetWeightMask mascara, float inicio, float fin)
 		{
@@ -140,8 +127,6 @@ namespace UnityEngine
 		public bool Play() { sonando = clip != null ? clip.name : name; Debug.Log("Animacion " + sonando + " en " + name); return true; }
 		public bool Play(string n) { sonando = n; Debug.Log("Animacion " + n + " en " + name); return true; }
 		public void Stop() { sonando = null; }
-		public void Stop(string n) { if (sonando == n) sonando = null; }
-		public bool IsPlaying(string n) { return sonando == n; }
 		/// <summary>The clip playing, or null.</summary>
 		public string Sonando { get { return sonando; } }
 	}

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -29,8 +28,6 @@ namespace UnityEngine
 			if (mantenerMundo) { position = p; rotation = r; }
 		}
 		public Transform root { get { Transform t = this; while (t.padre != null) t = t.padre; return t; } }
-		public int childCount { get { return hijos.Count; } }
-		public Transform GetChild(int i) { return hijos[i]; }
 		public IEnumerator GetEnumerator() { return hijos.ToArray().GetEnumerator(); }
 
 		public Transform Find(string nombre)
@@ -46,7 +43,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string nombre) { return Find(nombre); }
 
 		public Vector3 localPosition { get { return posLocal; } set { posLocal = value; } }
 		public Quaternion localRotation { get { return rotLocal; } set { rotLocal = value.Util; } }
@@ -65,8 +61,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(p, localScale); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -74,21 +68,8 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(l.x / localScale.x, l.y / localScale.y, l.z / localScale.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 d) { Translate(d, Space.Self); }
-		public void Translate(Vector3 d, Space s) { position += s == Space.Self ? rotation * d : d; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-		public void Rotate(Vector3 euler, Space s)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (s == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 axis, float angle) { rotation = rotation * Quaternion.AngleAxis(angle, axis); }
+		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
 		public void RotateAround(Vector3 punto, Vector3 eje, float angulo)
 		{
 			Quaternion q = Quaternion.AngleAxis(angulo, eje);
@@ -101,7 +82,5 @@ namespace UnityEngine
 			Vector3 d = punto - position;
 			if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d);
 		}
-		public void LookAt(Vector3 punto, Vector3 arriba) { LookAt(punto); }
-		public bool IsChildOf(Transform t) { for (Transform x = this; x != null; x = x.padre) if (x == t) return true; return false; }
 	}
 }

@@ -5,13 +5,13 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInSine, easeOutSine, easeInOutSine, easeInOutCirc, easeInOutQuad, easeInOutCubic }
+	public enum EaseType { linear, easeOutSine, easeInOutSine, easeInOutCirc }
 
 	bool mover;
 	Vector3 desde, hasta;
 	Quaternion rotDesde, rotHasta;
 	float duracion, inicio;
-	EaseType curva = EaseType.easeInOutCubic;
+	EaseType curva = EaseType.easeInOutSine;
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -45,13 +45,10 @@ public class iTween : MonoBehaviour
 		switch (curva)
 		{
 			case EaseType.linear: return t;
-			case EaseType.easeInSine: return 1 - Mathf.Cos(t * Mathf.PI / 2);
 			case EaseType.easeOutSine: return Mathf.Sin(t * Mathf.PI / 2);
-			case EaseType.easeInOutSine: return -(Mathf.Cos(Mathf.PI * t) - 1) / 2;
 			case EaseType.easeInOutCirc:
 				return t < 0.5f ? (1 - Mathf.Sqrt(1 - 4 * t * t)) / 2 : (Mathf.Sqrt(1 - Mathf.Pow(-2 * t + 2, 2)) + 1) / 2;
-			case EaseType.easeInOutQuad: return t < 0.5f ? 2 * t * t : 1 - Mathf.Pow(-2 * t + 2, 2) / 2;
-			default: return t < 0.5f ? 4 * t * t * t : 1 - Mathf.Pow(-2 * t + 2, 3) / 2;
+			default: return -(Mathf.Cos(Mathf.PI * t) - 1) / 2;
 		}
 	}
 

@@ -45,3 +45,22 @@ public class V3Tests
 		Assert.Contains("Velocidad=0", Jugar.Tras(s, "caminante: activo"));
 	}
 }
+
+[Collection("motor")]
+public class V3EnProcesoTests
+{
+	[Fact]
+	public void K1_9_y_0_cambian_el_intervalo_de_lanzamiento_entre_0_y_5()
+	{
+		Jugador j = new Jugador(new System.IO.StringWriter());
+		j.Empezar(6, 1920, 1080, 0, System.IO.Directory.CreateTempSubdirectory("datos-").FullName);
+		V3_lanzacoco lanzador = UnityEngine.GameObject.Find("lanzacoco").GetComponent<V3_lanzacoco>();
+		j.Ejecutar("key 0");
+		Assert.Equal(4.9f, lanzador.VelocidadLanzamiento, 3);
+		j.Ejecutar("key 9"); j.Ejecutar("key 9"); j.Ejecutar("wait 0.1");
+		Assert.Equal(5f, lanzador.VelocidadLanzamiento);
+		lanzador.VelocidadLanzamiento = 0.05f;
+		j.Ejecutar("key 0"); j.Ejecutar("wait 0.1");
+		Assert.Equal(0f, lanzador.VelocidadLanzamiento);
+	}
+}

@@ -38,8 +38,6 @@ namespace UnityEngine
 		internal override Vector3 Medida { get { return new Vector3(radius * 2, height, radius * 2); } }
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
@@ -47,19 +45,7 @@ namespace UnityEngine
 		public bool isKinematic;
 		public float mass = 1;
 
-		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
-		public void AddForce(Vector3 f, ForceMode modo)
-		{
-			switch (modo)
-			{
-				case ForceMode.Force: velocity += f / mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: velocity += f * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += f / mass; break;
-				default: velocity += f; break;
-			}
-		}
-		public void AddRelativeForce(Vector3 f) { AddForce(transform.rotation * f, ForceMode.Force); }
-		public void AddRelativeForce(Vector3 f, ForceMode modo) { AddForce(transform.rotation * f, modo); }
+		public void AddRelativeForce(Vector3 f) { velocity += transform.rotation * f / mass * Time.fixedDeltaTime; }
 
 		internal void Paso(float dt)
 		{
@@ -191,19 +177,14 @@ namespace UnityEngine
 			A(par.Item2.gameObject, "OnCollisionEnter", new Collision { collider = par.Item1 });
 		}
 
-		static void A(GameObject go, string mensaje, object arg)
+		static void A(GameObject go, string mensaje, params object[] args)
 		{
 			if (!go || !go.activeInHierarchy) return;
 			foreach (Component c in go.componentes.ToArray())
-				if (c is MonoBehaviour mb && mb.enabled && !mb.destruido) Motor.Llamar(mb, mensaje, arg);
+				if (c is MonoBehaviour mb && mb.enabled && !mb.destruido) Motor.Llamar(mb, mensaje, args);
 		}
 
-		static void B(Collider c, string mensaje)
-		{
-			if (c == null || !c.gameObject || !c.gameObject.activeInHierarchy) return;
-			foreach (Component k in c.gameObject.componentes.ToArray())
-				if (k is MonoBehaviour mb && mb.enabled && !mb.destruido) Motor.Llamar(mb, mensaje);
-		}
+		static void B(Collider c, string mensaje) { A(c ? c.gameObject : null, mensaje); }
 
 		internal static void EventosRaton()
 		{

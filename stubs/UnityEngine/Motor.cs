@@ -21,7 +21,6 @@ namespace UnityEngine
 		internal static bool construyendo;
 		internal static int nivelPedido = -1;
 		internal static Action<int> constructor;
-		internal static List<string> registro = new List<string>();
 		internal static Action<string> alRegistrar;
 		internal static int cuadro;
 		internal static List<AsyncOperation> cargas = new List<AsyncOperation>();
@@ -224,14 +223,13 @@ namespace UnityEngine
 			foreach (AsyncOperation op in cargas.ToArray())
 				if (cuadro + 1 >= op.cuadroFin) { cargas.Remove(op); nivelPedido = op.nivel; }
 			if (nivelPedido >= 0) { int n = nivelPedido; nivelPedido = -1; Cargar(n); }
-			Input.DespuesDelCuadro();
 		}
 
 		static void Destrucciones()
 		{
 			foreach (var d in destrucciones.ToArray())
 			{
-				if (Time.time < d.Value && Time.timeScale > 0 || (Time.timeScale == 0 && d.Value > Time.time)) continue;
+				if (Time.time < d.Value) continue;
 				destrucciones.Remove(d);
 				DestruirYa(d.Key);
 			}
@@ -282,7 +280,6 @@ namespace UnityEngine
 
 		internal static void Log(string texto)
 		{
-			registro.Add(texto);
 			alRegistrar?.Invoke(texto);
 		}
 	}
@@ -298,7 +295,7 @@ namespace UnityEngine
 			foreach (GameObject go in Motor.objetos.ToArray()) Motor.DestruirYa(go);
 			Motor.objetos.Clear(); Motor.destrucciones.Clear(); Motor.invocaciones.Clear();
 			Motor.despierto.Clear(); Motor.iniciado.Clear(); Motor.porDespertar.Clear();
-			Motor.registro.Clear(); Motor.nivelPedido = -1; Motor.cargas.Clear(); Motor.cuadro = 0;
+			Motor.nivelPedido = -1; Motor.cargas.Clear(); Motor.cuadro = 0;
 			Time.Reiniciar(); Input.Reiniciar(); GUI.Reiniciar(); Fisica.Reiniciar();
 			AudioListener.volume = 1; AudioListener.pause = false; QualitySettings.currentLevel = QualityLevel.Fantastic;
 			Application.salir = false; Screen.showCursor = true;
@@ -307,8 +304,6 @@ namespace UnityEngine
 		/// <summary>The code that builds a level's scene; LoadLevel calls it with the build index.</summary>
 		public static Action<int> ConstructorDeNivel { get { return Motor.constructor; } set { Motor.constructor = value; } }
 		public static void CargarNivel(int nivel) { Motor.Cargar(nivel); }
-		/// <summary>Builds a scene's objects: their components wake once the builder ends, as a scene's do.</summary>
-		public static bool Construyendo { get { return Motor.construyendo; } }
 		/// <summary>The loaded level's scene name (Application.loadedLevelName), set by the level builder.</summary>
 		public static string NombreDeNivel { get { return Application.nombreNivel; } set { Application.nombreNivel = value; } }
 
@@ -321,11 +316,9 @@ namespace UnityEngine
 		public static void MoverRaton(float x, float y) { Input.mousePosition = new Vector3(x, y, 0); }
 		public static void Escribir(string texto) { GUI.tecleado += texto; }
 
-		public static IReadOnlyList<string> Registro { get { return Motor.registro; } }
 		public static event Action<string> AlRegistrar { add { Motor.alRegistrar += value; } remove { Motor.alRegistrar -= value; } }
 		public static IReadOnlyList<GUI.Control> UltimaPasada { get { return GUI.ultima; } }
 		public static bool Salio { get { return Application.salir; } }
-		public static int Cuadros { get { return Motor.cuadro; } }
 
 		public static void Pantalla(int ancho, int alto) { Screen.width = ancho; Screen.height = alto; }
 		public static string Datos { get { return Application.persistentDataPath; } set { Application.persistentDataPath = value; } }
@@ -338,7 +331,6 @@ namespace UnityEngine
 			go.esPrefab = true;
 			return go;
 		}
-		public static IEnumerable<GameObject> Objetos { get { return Motor.objetos.Where(o => !o.destruido).ToArray(); } }
 		/// <summary>Any object by name, active or not (GameObject.Find sees only the active ones).</summary>
 		public static GameObject Buscar(string nombre) { return Motor.objetos.FirstOrDefault(o => !o.destruido && o.name == nombre); }
 	}

@@ -11,7 +11,7 @@ namespace UnityEngine
 		static float _time, _delta, _escala = 1, _real, _cargado;
 		public static float time { get { return _time; } }
 		public static float deltaTime { get { return _delta; } }
-		public static float fixedDeltaTime { get { return Host.Paso; } set { } }
+		public static float fixedDeltaTime { get { return Host.Paso; } }
 		public static float timeSinceLevelLoad { get { return _time - _cargado; } }
 		public static float timeScale { get { return _escala; } set { _escala = value; } }
 		internal static void Avanzar() { _delta = Host.Paso * _escala; _time += _delta; _real += Host.Paso; }
@@ -41,7 +41,6 @@ namespace UnityEngine
 			teclasCuadro = new HashSet<string>(teclasPulsadas); teclasPulsadas.Clear();
 			for (int i = 0; i < 3; i++) { bajado[i] = bajadoPend[i]; subido[i] = subidoPend[i]; bajadoPend[i] = subidoPend[i] = false; }
 		}
-		internal static void DespuesDelCuadro() { }
 
 		public static bool GetKeyDown(string nombre) { return teclasCuadro.Contains(nombre.ToLowerInvariant()); }
 

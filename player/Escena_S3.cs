@@ -69,7 +69,7 @@ public static partial class Escenas
 			z.layer = 2;
 			Caja(z, medida, true);
 			GameObject c = Camara(nombre.Replace("trigger_", ""), camara, centro, true).gameObject;
-			c.AddComponent<GrayscaleEffect>();
+			c.AddComponent<GrayscaleEffect>().enabled = false;
 			c.SetActive(false);
 			return c;
 		}

@@ -76,6 +76,7 @@ public class S3_gong : MonoBehaviour {
 				marca1.collider.isTrigger = true;
 				// The target is given in screen coordinates, converted from the mark's world
 				// position.
+				Control_personaje.camaraPosicionamiento = Camera.main;
 				Control_personaje.posicionarAgente = Camera.main.WorldToScreenPoint (marca1.position);
 			}
 			
@@ -88,6 +89,7 @@ public class S3_gong : MonoBehaviour {
 			} 
 			else {
 				marca2.collider.isTrigger = true;
+				Control_personaje.camaraPosicionamiento = Camera.main;
 				Control_personaje.posicionarAgente = Camera.main.WorldToScreenPoint (marca2.position);
 			}
 		}

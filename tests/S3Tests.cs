@@ -15,6 +15,7 @@ public class S3Tests
 	{
 		string s = Jugar.Correr(5, "clickon stick_gong2\nsend kirm disparador coger_stick_gong_patada\n"
 			+ "send kirm disparador coger_stick_gong_cogido\nshow stick_gong2\nshow stick_kirm\nget S3_gong.stickCogido\n"
+			+ "clickon trigger_camara_gongs\nwait 4\nget Camera.main\n"
 			+ "clickon cara_gong1\nwait 5\nshow kirm\nshow columna1\nclickon cara_gong1\nwait 0.3\n"
 			+ "show gongs/gong1/ondas\nwait 0.2\nshow gongs/gong1/ondas\nwait 0.6\nshow gongs/gong1/ondas\n"
 			+ "clickon salto1_0\nwait 3\nshow gongs/gong1/marca_gong1\nshow columna1\n"
@@ -24,10 +25,12 @@ public class S3Tests
 		Assert.Contains("renderer: enabled=False", palos[1].Split("stick_kirm:")[0]);
 		Assert.Contains("renderer: enabled=True", palos[1].Split("stick_kirm:")[1]);
 		Assert.Contains("S3_gong.stickCogido = True", palos[1]);
+		// The gong is clicked from the gongs camera, shown since the floor click made in the main view.
+		Assert.Contains("Camera.main = camara_gongs", s);
 		string llegada = Entre(s, "\nkirm: activo", "columna1:");
 		Assert.Contains("pos=(3.0, 0.0, 6.5)", llegada);
 		Assert.Contains("S3_GolpearGong=\"trigger\"", llegada);
-		Assert.Contains("anguloDeGiro=6.02", llegada);
+		Assert.Contains("anguloDeGiro=67.9", llegada);
 		Assert.Contains("columna1: activo=True tag=Untagged pos=(3.0, 4.0, 12.0)", s);
 		// The second strike: sound and waves 0.4 s after the click, waves for 0.5 s.
 		string[] ondas = s.Substring(s.IndexOf("columna1: activo")).Split("ondas: activo");

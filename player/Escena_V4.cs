@@ -1,11 +1,12 @@
 // Level 2 (V4, valor): kirm and suri cross a clearing toward the jungle exit, going from cover to
 // cover while a monkey on the far side throws coconuts at whoever is out of cover. The monkey sits at
-// z=22 and throws from its hand (Lanzacocos); cover 0 is where the intro ends (z=-4), phase 1 holds
-// covers 1-3 (z=2), phase 2 covers 4-6 (z=8), phase 3 covers 7-8 (z=14) and cover 9 (z=18), where
-// suri's crouch point is the cage. Each cover has a rock (the clickable hotspot), a crouch point
-// behind it (C_Kirm_N, and C_Suri_N for 0 and 9), the cover trigger around it (C_N) and a
-// distraction point beside it (distraer_N); all the triggers are on layer 2 (Ignore Raycast) so
-// the walks cast onto the floor, and so are the heroes and their hit targets.
+// z=22 on a ledge 2.5 m high and throws down from its hand (Lanzacocos); cover 0 is where the intro
+// ends (z=-4), phase 1 holds covers 1-3 (z=2), phase 2 covers 4-6 (z=8), phase 3 covers 7-8 (z=14)
+// and cover 9 (z=18), where suri's crouch point is the cage. Each cover has a rock (the clickable
+// hotspot, with a solid body that stops coconuts), a crouch point behind it (C_Kirm_N, and C_Suri_N
+// for 0 and 9), the cover trigger around it (C_N) and a distraction point beside it (distraer_N);
+// all the triggers are on layer 2 (Ignore Raycast) so the walks cast onto the floor, and so are the
+// heroes and their hit targets.
 using UnityEngine;
 
 public static partial class Escenas
@@ -64,8 +65,8 @@ public static partial class Escenas
 		camara.transform.LookAt(miraInicio);
 		GameObject camara_inicio = Pose("camara_inicio", inicio, miraInicio);
 		GameObject camara_cinematica2 = Pose("camara_cinematica2", new Vector3(0, 12, 2), miraInicio);
-		GameObject camara_mono = Pose("camara_mono", new Vector3(0, 4, 8), new Vector3(0, 2, 22));
-		GameObject camara_mono_cabron = Camara("camara_mono_cabron", new Vector3(3, 3, 16), new Vector3(0, 1.5f, 22), true).gameObject;
+		GameObject camara_mono = Pose("camara_mono", new Vector3(0, 4, 8), new Vector3(0, 4.5f, 22));
+		GameObject camara_mono_cabron = Camara("camara_mono_cabron", new Vector3(3, 3, 16), new Vector3(0, 4, 22), true).gameObject;
 		GameObject[] camaras_fase = {
 			Pose("camara_p1", new Vector3(0, 16, -14), new Vector3(0, 0, 7)),
 			Pose("camara_p2", new Vector3(0, 16, -8), new Vector3(0, 0, 13)),
@@ -97,14 +98,14 @@ public static partial class Escenas
 		GameObject target_kirm = Diana("target_kirm", kirm), target_suri = Diana("target_suri", suri);
 
 		// The monkey, the coconut in its hand, the launcher and the coconut kept as a prefab.
-		GameObject mono = Objeto("mono", new Vector3(0, 0, 22));
+		GameObject mono = Objeto("mono", new Vector3(0, 2.5f, 22));
 		mono.transform.rotation = Quaternion.AngleAxis(180, Vector3.up);
 		mono.AddComponent<Animator>();
 		Caja(mono, new Vector3(1.5f, 2.5f, 1.5f)).center = new Vector3(0, 1.25f, 0);
 		Sonido(mono, null, 0);
-		GameObject coco_mono = Objeto("coco_mano", new Vector3(0.5f, 2.5f, 21.5f), mono.transform);
+		GameObject coco_mono = Objeto("coco_mano", new Vector3(0.5f, 5, 21.5f), mono.transform);
 		coco_mono.AddComponent<MeshRenderer>();
-		GameObject lanzacocos = Objeto("Lanzacocos", new Vector3(0, 2.5f, 21.2f));
+		GameObject lanzacocos = Objeto("Lanzacocos", new Vector3(0, 5, 21.2f));
 		GameObject coco = Host.Prefab("coco");
 		coco.AddComponent<v4_coco2>();
 		Caja(coco, new Vector3(0.3f, 0.3f, 0.3f));
@@ -175,7 +176,13 @@ public static partial class Escenas
 		{
 			Vector3 s = sitio[n];
 			GameObject roca = Objeto("cobertura_" + n, s + new Vector3(0, 0.75f, 0));
-			Caja(roca, n == 0 ? new Vector3(7, 1.5f, 1) : new Vector3(2.5f, 1.5f, 1));
+			Vector3 medidaRoca = n == 0 ? new Vector3(6.5f, 1.5f, 1) : new Vector3(2.5f, 1.5f, 1);
+			Caja(roca, medidaRoca);
+			// The phases switch the rock's collider off as a hotspot; its body (Ignore Raycast) stays
+			// solid and stops the coconuts.
+			GameObject cuerpo = Objeto("roca_" + n, roca.transform.position, roca.transform);
+			cuerpo.layer = 2;
+			Caja(cuerpo, medidaRoca);
 			coberturas[n] = roca;
 			if (n > 0)
 			{
@@ -224,7 +231,9 @@ public static partial class Escenas
 		// The intro: the heroes' marks, the mark the monkey throws at, the cinematics.
 		GameObject destino_kirm = Objeto("inicio_kirm", inicioKirm), destino_suri = Objeto("inicio_suri", inicioSuri);
 		destino_kirm.SetActive(false); destino_suri.SetActive(false);
-		GameObject objetivo_0_0 = Zona("objetivo_0_0", new Vector3(-6, 0, -5.5f), new Vector3(1, 2, 1));
+		// The monkey aims at the mark's point: half a metre up, past the end of cover 0's rock, so the
+		// coconut reaches the mark before the floor or the rock stops it.
+		GameObject objetivo_0_0 = Zona("objetivo_0_0", new Vector3(-6, 0.5f, -5.5f), new Vector3(1, 2, 1));
 		objetivo_0_0.AddComponent<V4_Cinematicas_objetivo0_0>();
 		objetivo_0_0.collider.enabled = false;
 		V4_Cinematicas_corrutinas cin = cinematicas.AddComponent<V4_Cinematicas_corrutinas>();

@@ -6,7 +6,7 @@ public class V3Tests
 	const string Lanzadores = "show lanzacoco_1\nshow lanzacoco_2\nshow lanzacoco_3\nshow lanzacoco_4\n";
 
 	[Fact]
-	public void K1_k_lanza_un_coco_a_kirm_que_lo_mata_y_cae_hasta_que_se_quita()
+	public void K1_k_lanza_un_coco_a_kirm_que_lo_mata_y_cae_al_suelo_hasta_que_se_quita()
 	{
 		string s = Jugar.Correr(6, "key k\n" + Lanzadores + "wait 0.1\nshow kirm_admiracion\nwait 9\nshow kirm\nshow Hit\nshow Black_Hit\n"
 			+ "show V3_coco(Clone)\nget V3_animationEvents_kirm.objetivo\nwait 12\nshow V3_coco(Clone)\n");
@@ -16,7 +16,9 @@ public class V3Tests
 		Assert.Contains("animator: estado=Idle muerte=\"trigger\"", Jugar.Tras(s, "kirm: activo"));
 		Assert.Contains("reproducido=1", Jugar.Tras(s, "Hit: activo"));
 		Assert.Contains("reproducido=1", Jugar.Tras(s, "Black_Hit: activo"));
-		Assert.Matches(@"velocidad=\(-?[\d.]+, -\d\d[\d.]*, -?[\d.]+\) gravedad=True", s);
+		// Stopped by kirm, it falls and lies on the floor.
+		Assert.Matches(@"V3_coco\(Clone\): activo=True tag=Untagged pos=\([-\d.]+, 0\.2, [-\d.]+\)", s);
+		Assert.Contains("velocidad=(0.0, 0.0, 0.0) gravedad=True", s);
 		Assert.Contains("V3_animationEvents_kirm.objetivo = False", s);
 		Assert.Contains("no hay objeto V3_coco(Clone)", s);
 	}

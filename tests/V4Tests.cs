@@ -61,15 +61,26 @@ public class V4Tests
 	}
 
 	[Fact]
-	public void V3_el_mono_acierta_al_heroe_al_descubierto_mueren_los_dos_y_el_nivel_vuelve_sin_intro()
+	public void V3_la_roca_para_el_coco_del_agachado_el_heroe_al_descubierto_muere_con_el_otro_y_el_nivel_vuelve_sin_intro()
 	{
-		string s = Jugar.Correr(2, Intro + "clickon cobertura_2\nwait 3\nsend mono disparador preparado\nclickon cobertura_5\nwait 0.6\n"
-			+ "get v4_Control_coberturas.cobertura_activa_kirm\nget V4_lanzacoco.target\nsend mono disparador lanzar\nwait 2.5\nshow suri\n"
-			+ "wait 2\nshow camara_mono_cabron\nget estadisticas.V4_intro\nwait 3\nclick 960 540\nwait 0.1\nshow kirm\nwait 3\n"
+		string s = Jugar.Correr(2, Intro + "clickon cobertura_1\nclickon cobertura_2 right\nwait 3\nsend mono disparador preparado\n"
+			+ "clickon cobertura_4\nwait 0.6\nget V4_lanzacoco.target\nwait 2.4\nsend mono disparador lanzar\nwait 2\nshow coco\nshow kirm\n"
+			+ "send mono disparador preparado\nclickon cobertura_5 right\nwait 0.6\nget v4_Control_coberturas.cobertura_activa_suri\n"
+			+ "get V4_lanzacoco.target\nsend mono disparador lanzar\nwait 2.5\nshow suri\nshow coco_desactivado\n"
+			+ "wait 2.5\nshow camara_mono_cabron\nget estadisticas.V4_intro\nwait 2.5\nclick 960 540\nwait 0.1\nshow kirm\nwait 3\n"
 			+ "get Control_personaje.modo_cinematica\n");
-		Assert.Contains("cobertura_activa_kirm = -1", s);
-		Assert.Contains("V4_lanzacoco.target = target_kirm", s);
+		// Aimed at kirm while he ran, thrown once he crouched at cover 4: its rock stops the coconut.
+		string agachado = s.Substring(0, s.IndexOf("cobertura_activa_suri"));
+		Assert.Contains("V4_lanzacoco.target = target_kirm", agachado);
+		Assert.Contains("coco: activo=True tag=Untagged pos=(-5.1, 1.6, 8.6)", agachado);
+		Assert.Contains("velocidad=(0.0, 0.0, 0.0) gravedad=False", agachado);
+		Assert.DoesNotContain("muerte", Jugar.Tras(agachado, "kirm: activo"));
+		Assert.DoesNotContain("Suena cocazo", agachado);
+		// Suri, out of cover, is hit; the spent coconut falls to the floor.
+		Assert.Contains("cobertura_activa_suri = -1", s);
+		Assert.Contains("V4_lanzacoco.target = target_suri", s);
 		Assert.Contains("Suena cocazo", s);
+		Assert.Matches(@"coco_desactivado: activo=True tag=Untagged pos=\([-\d.]+, 0\.2, [-\d.]+\)", s);
 		Assert.Contains("muerte=\"trigger\"", Jugar.Tras(s, "suri: activo"));
 		Assert.Contains("Suena risa en mono", s);
 		Assert.Contains("camara_mono_cabron: activo=True", s);

@@ -47,8 +47,12 @@ namespace UnityEngine
 
 		public void AddRelativeForce(Vector3 f) { velocity += transform.rotation * f / mass * Time.fixedDeltaTime; }
 
+		/// <summary>Where the body stood before this step's move.</summary>
+		internal Vector3 antes;
+
 		internal void Paso(float dt)
 		{
+			antes = transform.position;
 			if (isKinematic || dt <= 0) return;
 			if (useGravity) velocity += Physics.gravity * dt;
 			transform.position += velocity * dt;
@@ -159,10 +163,46 @@ namespace UnityEngine
 				if (par.Item1.isTrigger || par.Item2.isTrigger) Enviar(par, nuevo ? "OnTriggerEnter" : "OnTriggerStay");
 				else if (nuevo) EnviarChoque(par);
 			}
+			foreach (var (a, b) in ahora)
+			{
+				if (a.isTrigger || b.isTrigger || !a.Vivo || !b.Vivo) continue;
+				if (a.attachedRigidbody != null && Fijo(b)) Detener(a, b);
+				else if (b.attachedRigidbody != null && Fijo(a)) Detener(b, a);
+			}
 			foreach (var par in contactos)
 				if (!ahora.Contains(par) && (par.Item1.isTrigger || par.Item2.isTrigger) && !par.Item1.destruido && !par.Item2.destruido)
 					Enviar(par, "OnTriggerExit");
 			contactos = ahora;
+		}
+
+		/// <summary>A collider that nothing moves: no rigid body or character controller on its object
+		/// or above it.</summary>
+		static bool Fijo(Collider c)
+		{
+			for (Transform t = c.transform; t != null; t = t.parent)
+				if (t.gameObject.GetComponent<Rigidbody>() != null || t.gameObject.GetComponent<CharacterController>() != null) return false;
+			return true;
+		}
+
+		/// <summary>
+		/// A body that has run into a fixed solid collider this step is stopped where it met it: moved
+		/// back along the step until the two boxes only touch, its velocity zeroed. A body that was
+		/// already inside goes on.
+		/// </summary>
+		static void Detener(Collider cuerpo, Collider muro)
+		{
+			Rigidbody rb = cuerpo.attachedRigidbody;
+			Vector3 d = rb.transform.position - rb.antes;
+			Vector3 amin = cuerpo.Min, amax = cuerpo.Max, bmin = muro.Min, bmax = muro.Max;
+			float f = float.PositiveInfinity;
+			for (int i = 0; i < 3; i++)
+			{
+				if (d[i] > 0) f = Mathf.Min(f, (amax[i] - bmin[i]) / d[i]);
+				else if (d[i] < 0) f = Mathf.Min(f, (bmax[i] - amin[i]) / -d[i]);
+			}
+			if (f < 0 || f > 1) return;
+			rb.transform.position -= d * f;
+			rb.velocity = Vector3.zero;
 		}
 
 		static void Enviar((Collider, Collider) par, string mensaje)

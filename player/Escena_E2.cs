@@ -125,7 +125,7 @@ public static partial class Escenas
 		// Fog paths: kirm's start point and intro trigger, the zones (clicked) and their ends.
 		Zona("zona_intro", new Vector3(0, 0, -6), new Vector3(3, 1, 1));
 		Zona("puntoDeInicio", new Vector3(0, 0, -3), new Vector3(1.5f, 1, 1.5f));
-		Zona("puntoDeInicio2", new Vector3(-3, 0, -2), new Vector3(1.5f, 1, 1.5f));
+		Zona("puntoDeInicio2", new Vector3(0, 0, -3), new Vector3(1.5f, 1, 1.5f));
 		Alias("punto_inicio", "puntoDeInicio");
 		Alias("punto_inicio2", "puntoDeInicio2");
 		for (int i = 0; i < 3; i++)

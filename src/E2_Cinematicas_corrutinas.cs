@@ -817,6 +817,7 @@ public class E2_Cinematicas_corrutinas : MonoBehaviour {
 		if (estaEnPuntoInicio) {
 			yield return new WaitForSeconds (.5f);
 		} else {
+			Control_personaje.camaraPosicionamiento = camaraEspiritu;
 			Control_personaje.posicionarAgente = camaraEspiritu.WorldToScreenPoint (punto_inicio2.position); //--->> Si está en modo tocón hay que usar SSP con la cámara espíritu dado que no rota La main camara
 			
 			// Waits with no timeout until another script sets llegaPuntoInicio. If the agent never

@@ -56,8 +56,9 @@ public class E2Tests
 	[Fact]
 	public void E3_fire2_cambia_de_mundo()
 	{
-		string s = Jugar.Correr(4, Intro + "click 960 300 right\nwait 0.2\n" + Ver("camara_intro", "camara_espiritu", "luz_cambio", "agua", "fx_espiritu", "suelo_esp", "coro", "coro_real")
-			+ "wait 0.5\nshow luz_cambio\nwait 1\n" + Cine + "wait 7.5\n" + Cine + "click 960 300 right\nwait 0.2\n" + Ver("camara_espiritu", "agua", "coro_real"));
+		// A fog walk and a walk across the floor (the camera pans after kirm) come before the first switch.
+		string s = Jugar.Correr(4, Intro + "clickon zona_2\nwait 14\nclick 1500 500\nwait 5\nclick 960 300 right\nwait 0.2\n" + Ver("camara_intro", "camara_espiritu", "luz_cambio", "agua", "fx_espiritu", "suelo_esp", "coro", "coro_real")
+			+ "wait 0.5\nshow luz_cambio\nwait 3\n" + Cine + "wait 9.5\n" + Cine + "click 960 300 right\nwait 0.2\n" + Ver("camara_espiritu", "agua", "coro_real"));
 		EnOrden(s, "whoosh_in en whooshIn", "camara_intro: activo=True tag=Untagged", "Camera(off), AudioListener(off)", "camara_espiritu: activo=True tag=MainCamera",
 			"(principal)", "oyente: enabled=True", "luz_cambio: activo=True", "maxEmission=75", "fx_espiritu: activo=True", "suelo_esp: activo=True", "espiritu=True",
 			"coro_real: activo=True (oculto", "luz_cambio: activo=False", "voz_trombon_corta", "modo_cinematica = True", "voz_xilofono_media", "voz_dobro_corta",
@@ -74,7 +75,7 @@ public class E2Tests
 			+ "clickon trombon\nwait 0.5\nscreen\n" + Corta + "screen\nshow trombon\nclickon zona_0\nwait 14\nclickon xilo\nwait 1\nscreen\nwait 3\n"
 			+ "clickon Tocon\nwait 3.5\n" + Corta + "screen\nwait 21\n" + Puzle + "wait 16\nclickon coro\nwait 1\nscreen\n", "--seed 1");
 		EnOrden(s, "\"It's been a while since the last one", "voz_dobro_media", "cuerda: activo=True", "enabled=False",
-			"hablar=True", "zona_1:", "enabled=False", "anguloDeGiro=54.945", "\"Drrrling, drrrling!", "\"He has a good mouth", "\"I suppose you're", "corta", "trombon: activo=True", "enabled=True", "hablar=False",
+			"hablar=True", "zona_1:", "enabled=False", "anguloDeGiro=-9.24", "\"Drrrling, drrrling!", "\"He has a good mouth", "\"I suppose you're", "corta", "trombon: activo=True", "enabled=True", "hablar=False",
 			"\"You seem to have a <color=red>fog problem</color> STOP", "\"This <color=red>fog</color>", "Cambio final audio", "\"Do you think those shiny");
 		Assert.DoesNotContain("He has a good mouth", Entre(s, "Continuacion = False", "voz_trombon_larga"));
 		Assert.DoesNotContain("I suppose", Entre(s, "corta\n", "trombon: activo"));
@@ -86,7 +87,7 @@ public class E2Tests
 		string s = Jugar.Correr(4, Intro + Espiritu + Tocon + "wait 2.5\nshow kirm\n" + Cine + "wait 1.5\n" + Cine + "wait 20\n" + Ver("kirm", "tambor", "musica_ambiente_espiritu")
 			// off the stump in the real world the stones lose the tempo; back on it, no tutorial
 			+ "click 960 300 right\nwait 0.5\nclickon puntoDeInicio\nwait 3\nclick 960 300 right\nwait 0.5\nshow zona_2\nscreen\nwait 2\nclickon Tocon\nwait 4\nshow kirm\n");
-		EnOrden(Jugar.Tras(s, "Tocon: activo"), "kirm: activo=True tag=Player pos=(6.7, 0.0, -0.3)", "anguloDeGiro=-122.599", "modo_cinematica = False",
+		EnOrden(Jugar.Tras(s, "Tocon: activo"), "kirm: activo=True tag=Player pos=(6.7, 0.0, -0.3)", "anguloDeGiro=-122.193", "modo_cinematica = False",
 			"voz_trombon_media", "modo_cinematica = True", "voz_xilofono_larga", "voz_dobro_corta", "voz_pacmans_media", "voz_trombon_media", "voz_xilofono_media",
 			"voz_dobro_corta", "voz_pacmans_media", "voz_pacmans_corta", "voz_dobro_corta", "voz_trombon_corta", "voz_xilofono_corta", "tambor en tambor",
 			"director_ritmo=True", "agente: enabled=False", "clip=tambor sonando=True mute=False volumen=0.7", "clip=ambiente_espiritu sonando=True mute=False volumen=0 ",

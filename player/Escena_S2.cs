@@ -2,6 +2,8 @@
 // the stands stand on a ring 7 m around him (stand 5 behind at the left, 1, 2, the idol ahead, 3,
 // 4, 6 behind at the right) so that his straight walks between them cross no other spot. Stands 4,
 // 5 and 6 start with a mirror (colours 1, 2, 3), the idol holds colour 4; stands 1 to 3 are empty.
+// Each spot starts as the code leaves it when kirm walks away: its trigger and its mirror's collider
+// off, the stand (or the idol's hotspot) clickable; a click there opens the spot and sends kirm to it.
 using UnityEngine;
 
 public static partial class Escenas
@@ -61,7 +63,8 @@ public static partial class Escenas
 			Caja(soporte, Vector3.one);
 			GameObject marca = Objeto("marca_soporte_" + n, p + new Vector3(0, 1, 0));
 			marca.layer = 2;
-			Caja(marca, new Vector3(2, 2, 2), true);
+			Caja(marca, new Vector3(2, 2, 2), true).enabled = false;
+			soporte.AddComponent<S2__Espejos_irAPosicion>().posicion = marca.transform;
 			int c = colorDe[n - 1];
 			GameObject espejo = espejos[n - 1] = Espejo("espejo_" + n, p + new Vector3(0, 1.5f, 0.2f), soporte.transform, colores[c > 0 ? c - 1 : n - 1], marca);
 			GameObject brillo = Objeto("resplandor_" + n, espejo.transform.position, espejo.transform);
@@ -93,7 +96,8 @@ public static partial class Escenas
 		Caja(cara, new Vector3(1, 0.8f, 0.5f)).enabled = false;
 		GameObject spot = Objeto("marca_idolo", new Vector3(0, 1, 9));
 		spot.layer = 2;
-		Caja(spot, new Vector3(2, 2, 2), true);
+		Caja(spot, new Vector3(2, 2, 2), true).enabled = false;
+		hotspot.AddComponent<S2__Espejos_irAPosicion>().posicion = spot.transform;
 		S2__Espejos_idolos_posicion ido = spot.AddComponent<S2__Espejos_idolos_posicion>();
 		ido.kirm = kirm;
 		ido.kirm_lookat = kirm.transform.Find("kirm_lookat");

@@ -69,6 +69,8 @@ public class S2__Espejos_idolos_posicion : MonoBehaviour {
 		S2__Espejos_activos.espejo_ocultar = lookat.gameObject;
 		S2__Espejos_activos.espejo_mostrar = espejo_kirm.gameObject;
 		kirm.SendMessage("disparador","coger_espejo");
+		Control_personaje.desactivarRaton=false;
+		Control_personaje.desactivarAgente=false;
 	}
 	
 	/// <summary>

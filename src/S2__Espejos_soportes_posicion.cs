@@ -85,6 +85,7 @@ public class S2__Espejos_soportes_posicion : MonoBehaviour {
 			break; 
 		} 
 		Control_personaje.desactivarRaton=false;
+		Control_personaje.desactivarAgente=false;
 	}
 
 	void poneEspejo(){

@@ -19,48 +19,45 @@ public class S2Tests
 	static float Num(string s, string campo) =>
 		float.Parse(Regex.Match(s, campo + "=(-?[\\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
 
-	const string Pos1 = "get S2__Espejos_activos.espejo1_posicion\n";
+	const string Pos1 = "get S2__Espejos_activos.espejo1_posicion\n", Pos4 = "get S2__Espejos_activos.espejo4_posicion\n";
 
 	[Fact]
-	public void S1_kirm_coge_cambia_pone_y_gira_los_espejos_de_los_soportes()
+	public void S1_kirm_gira_coge_pone_y_cambia_los_espejos_al_volver_a_cada_soporte_y_anda_tras_coger_uno()
 	{
 		string s = Jugar.Correr(3,
-			"clickon soporte_5\nclick 960 100 right\nwait 3\nshow espejo_kirm\nget S2__Espejos_activos.espejo5_posicion\n" +
-			"clickon soporte_4\nwait 4.5\nshow kirm\nshow espejo_4\nshow espejo_kirm\n" +
-			"clickon soporte_1\nwait 5\nshow espejo_4\nshow espejo_1\nshow espejo_kirm\n" + Pos1 +
-			"clickon espejo_1\nclickon espejo_1\nwait 0.6\n" + Pos1 + "wait 1\nclickon espejo_1\nwait 1.6\n" + Pos1 +
-			"show espejo_1\nclickon espejo_1\nwait 1.6\n" + Pos1 + "clickon espejo_1 right\nwait 0.2\n" + Pos1 +
-			"show espejo_1\nshow espejo_kirm\n");
-		// Fire2 before reaching stand 5 picks its mirror up; stand 5 is left empty.
-		string[] mano = Ver(s, "espejo_kirm"), e4 = Ver(s, "espejo_4"), e1 = Ver(s, "espejo_1");
-		Assert.Contains("activo=True", mano[0]);
+			"clickon soporte_4\nwait 4\n" + Pos4 + "clickon soporte_5 right\nwait 4\nshow espejo_kirm\nget S2__Espejos_activos.espejo5_posicion\n" +
+			"clickon soporte_1\nwait 5\nclickon espejo_1\nwait 1.6\nshow espejo_1\n" + Pos1 +
+			"clickon soporte_4\nwait 5\nshow kirm\n" + Pos4 + "show espejo_4\nclickon espejo_4\nclickon espejo_4\nwait 0.6\n" + Pos4 +
+			"wait 1\nclickon espejo_4 right\nwait 0.2\n" + Pos4 + "show espejo_kirm\nclick 960 300\nwait 2\nshow kirm\n" +
+			"clickon soporte_1\nwait 5\nshow espejo_1\nshow espejo_kirm\n");
+		string[] mano = Ver(s, "espejo_kirm"), e1 = Ver(s, "espejo_1"), kirm = Ver(s, "kirm");
+		// Stand 4 turns on each visit (Fire1 on the stand) and under Fire1 on its mirror: 2, 3, then 1
+		// (a second click waits), tilting it, with a sound; Fire2 on the mirror picks it up.
+		Assert.Equal("2,3,1,0", Posiciones(s, 4));
+		Assert.Contains("rumbo=60 ", kirm[0]);
+		Assert.Contains("rot=(10.0,", Ver(s, "espejo_4")[0]);
+		Assert.Contains("Suena espejo_sonido_", Jugar.Tras(s, "espejo4_posicion = 3"));
+		Assert.Contains("activo=True", mano[1]);
+		Assert.Contains("textura=espejo_color_1", mano[1]);
+		// The mirror that was under the pointer is gone, and a floor click walks kirm again.
+		Assert.Contains("pos=(4.6, 0.0, -2.0)", kirm[1]);
+		// Fire2 on stand 5 picks its mirror up; stand 5 is left empty; on the empty stand 1 it is placed.
 		Assert.Contains("textura=espejo_color_2", mano[0]);
 		Assert.Contains("espejo5_posicion = 0", s);
-		// At the full stand 4 he faces it, its mirror is clickable and the textures swap; leaving locks it.
-		Assert.Contains("rumbo=60 ", Ver(s, "kirm")[0]);
-		Assert.Contains("enabled=True", e4[0]);
-		Assert.Contains("textura=espejo_color_2", e4[0]);
-		Assert.Contains("textura=espejo_color_1", mano[1]);
-		Assert.Contains("enabled=False", e4[1]);
-		// On the empty stand 1 he places it at 1; Fire1 turns it 2, 3, 1 (a second click waits), tilting
-		// it, with a sound; Fire2 picks it up again.
-		Assert.Contains("activo=True", e1[0]);
-		Assert.Contains("textura=espejo_color_1", e1[0]);
-		Assert.Contains("activo=False", mano[2]);
-		Assert.Equal("1,2,3,1,0", Posiciones(s, 1));
-		Assert.Contains("rot=(10.0,", e1[1]);
-		Assert.Contains("Suena espejo_sonido_", Jugar.Tras(s, "espejo1_posicion = 2"));
-		Assert.Contains("activo=False", e1[2]);
-		Assert.Contains("activo=True", mano[3]);
-		Assert.Contains("textura=espejo_color_1", mano[3]);
+		Assert.Contains("textura=espejo_color_2", e1[0]);
+		Assert.Equal("2", Posiciones(s, 1));
+		// Back at stand 1 with a mirror in hand, the two swap.
+		Assert.Contains("textura=espejo_color_1", e1[1]);
+		Assert.Contains("textura=espejo_color_2", mano[2]);
 	}
 
 	[Fact]
-	public void S2_en_el_idolo_la_camara_de_detalle_y_las_salidas_y_se_coge_su_espejo_con_fire2()
+	public void S2_en_el_idolo_la_camara_de_detalle_y_las_salidas_se_coge_su_espejo_con_fire2_y_se_vuelve()
 	{
-		string s = Jugar.Correr(3, "click 1300 300\nwait 1.5\nclickon hotspot_idolo\nclick 960 100 right\nwait 6\n" +
+		string s = Jugar.Correr(3, "click 1300 300\nwait 1.5\nclickon hotspot_idolo\nwait 6\nclickon espejo_idolo right\nwait 0.5\n" +
 			"show kirm\nshow camara_detalle\nshow camara_principal\nshow salida_centro\nshow espejo_kirm\nshow espejo_idolo\n" +
-			"clickon salida_centro\nwait 1\nshow camara_detalle\nshow camara_principal\nshow salida_izquierda\nshow marca_idolo\n");
+			"clickon salida_centro\nwait 1\nshow camara_detalle\nshow camara_principal\nshow salida_izquierda\nshow marca_idolo\n" +
+			"clickon hotspot_idolo\nwait 4\nshow camara_detalle\n");
 		string kirm = Ver(s, "kirm")[0];
 		float giro = (360 - Num(kirm, "rumbo")) % 360;
 		Assert.InRange(Num(kirm, "anguloDeGiro"), (giro > 180 ? giro - 360 : giro) - 0.1f, (giro > 180 ? giro - 360 : giro) + 0.1f);
@@ -70,11 +67,14 @@ public class S2Tests
 		Assert.Contains("textura=espejo_color_4", Ver(s, "espejo_kirm")[0]);
 		Assert.Contains("activo=True", Ver(s, "espejo_kirm")[0]);
 		Assert.Contains("activo=False", Ver(s, "espejo_idolo")[0]);
-		// Walking out through an exit brings the main camera back and closes the exits and the spot.
+		// Kirm, let go by the pick, walks out through an exit: the main camera comes back and the exits
+		// and the spot close.
 		Assert.Contains("activo=False", Ver(s, "camara_detalle")[1]);
 		Assert.Contains("activo=True", Ver(s, "camara_principal")[1]);
 		Assert.Contains("enabled=False", Ver(s, "salida_izquierda")[0]);
 		Assert.Contains("enabled=False", Ver(s, "marca_idolo")[0]);
+		// A click on the idol opens its spot again: the detail camera shows on the second visit.
+		Assert.Contains("(principal)", Ver(s, "camara_detalle")[2]);
 	}
 
 	[Fact]

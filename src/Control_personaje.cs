@@ -136,6 +136,7 @@ public class Control_personaje : MonoBehaviour {
 
 		camaraPosicionamiento = Camera.main;
 		StartCoroutine(SetInitialCursor());
+		agent = GetComponent<NavMeshAgent>();
 		
 		// Only the object named "kirm" gets these collider and agent settings and reacts to
 		// clicks.
@@ -158,7 +159,6 @@ public class Control_personaje : MonoBehaviour {
 			caracter.height = caracter_altura;
 			caracter.center = caracter_posicion;
 			// CONTROL DEL NAVMESH
-			agent = GetComponent<NavMeshAgent>();
 			agente_actualizarRotacion = false;
 			agente_radio = 0.5f;
 			agente_velocidad = 3;

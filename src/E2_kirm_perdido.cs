@@ -70,7 +70,7 @@ public class E2_kirm_perdido : MonoBehaviour {
 
             pRatio = Round(pRatio, 2);
 
-            string min = "" + pRatio;
+            string min = pRatio.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             switch (min) {
                 case "1.78":
@@ -204,6 +204,8 @@ public class E2_kirm_perdido : MonoBehaviour {
                 intro_camara_mov = true;
                 break;
             case "zona_0":
+                // once the puzzle has lifted the fog, a fog zone no longer leads kirm astray
+                if (E2_Control_musica.puzleSolucionado) break;
 
                 E2_seleccion_piedra.activo = false;
 
@@ -220,6 +222,7 @@ public class E2_kirm_perdido : MonoBehaviour {
                 zona_2.collider.enabled = false;
                 break;
             case "zona_1":
+                if (E2_Control_musica.puzleSolucionado) break;
 
                 E2_seleccion_piedra.activo = false;
 
@@ -236,6 +239,7 @@ public class E2_kirm_perdido : MonoBehaviour {
                 zona_2.collider.enabled = false;
                 break;
             case "zona_2":
+                if (E2_Control_musica.puzleSolucionado) break;
 
                 E2_seleccion_piedra.activo = false;
 

@@ -38,7 +38,7 @@ public class E2_seleccionCaminoNiebla : MonoBehaviour {
 	}
 	
 	void Update() {
-		// Once the puzzle is solved the fog paths stop changing the cursor.
+		// Once the puzzle is solved the fog paths stop changing the cursor and lead nowhere.
 		if (E2_Control_musica.puzleSolucionado) {
 			hayNiebla = false;
 		}
@@ -77,7 +77,7 @@ public class E2_seleccionCaminoNiebla : MonoBehaviour {
 		nombreZona = transform.name;
 
 		// Clicks during a cinematic are ignored so the fog walk cannot cut into a cutscene.
-		if (!Control_personaje.modo_cinematica){
+		if (!Control_personaje.modo_cinematica && hayNiebla){
 			StartCoroutine( lanzarEventoHotSpot(nombreZona));	
 		}
 	}

@@ -32,15 +32,14 @@ public class ExampleClass : MonoBehaviour {
             if( Physics.Raycast( ray, out hit) )
             {
                 posicionDestino = hit.point;
+                agent.SetDestination(hit.point);
             }
-
-			agent.SetDestination(hit.point);
 		}
 		
 
-		// Here the agent moves and turns the transform itself.
+		// Here the agent moves the transform; the turn below is the script's own.
 		agent.updatePosition = true;
-		agent.updateRotation = true;
+		agent.updateRotation = false;
 
 		target_orientacion = Quaternion.Euler(transform.localEulerAngles.x, angle, transform.localEulerAngles.z);
 		// angle is computed at the end of Update, so this uses last frame's value. It snaps only

@@ -73,7 +73,7 @@ public class FadeInLevelLoader : MonoBehaviour {
 			// Build indices 0 and 1 skip the text and the save, and load at once.
 			if( actualLevel > 1 &&  faseFinalizada) // siendo faseFinalizada==true demostramos que no se ha ejecutado esto anteriormente
 			{
-				FaseFinalizada(true);
+				FaseFinalizada(false);
 				Control_personaje.modo_cinematica = true;
 				textofinal_bool = true;
 				yield return new WaitForSeconds(4f);

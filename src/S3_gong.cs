@@ -67,7 +67,7 @@ public class S3_gong : MonoBehaviour {
 		if (transform.parent.transform.name == "gong1") {
 			// The mark's isTrigger doubles as a "walk requested" flag. The first click turns it on
 			// and sends kirm to the mark.
-			if (marca1.collider.isTrigger == true && activo1) {
+			if (marca1.collider.isTrigger == true && activo1 && stickCogido) {
 				kirm.SendMessage("golpear_gong");
 				// The 0.4 s delay lines up the sound and waves with the strike animation.
 				Invoke("accion_gong1",0.4f);	
@@ -83,7 +83,7 @@ public class S3_gong : MonoBehaviour {
 		}
 		
 		if (transform.parent.transform.name == "gong2") {
-			if (marca2.collider.isTrigger == true && activo2) {
+			if (marca2.collider.isTrigger == true && activo2 && stickCogido) {
 				kirm.SendMessage("golpear_gong");
 				Invoke("accion_gong2",0.4f);
 			} 

@@ -132,7 +132,7 @@ public class V3_coco : MonoBehaviour
         }
 
         // seteamos gravedad en la fisica
-        Physics.gravity.Set(0, -0.05f, 0);
+        Physics.gravity = new Vector3(0, -0.05f, 0);
 
         // activamos la gravedad sobre el coco
         rb.useGravity = true; //gravedad

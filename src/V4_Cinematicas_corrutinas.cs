@@ -97,6 +97,10 @@ public class V4_Cinematicas_corrutinas : MonoBehaviour {
 		yield return new WaitForSeconds(3f);
 
 		Control_personaje.modo_cinematica = false;
+		Control_personaje.mostrarDestino       = true;
+		Control_personaje_suri.mostrarDestino  = true;
+		Control_personaje.desactivarRaton      = false;
+		Control_personaje.desactivarRatonSecundario      = false;
 	}
 	IEnumerator _intro()
 	{
@@ -344,7 +348,7 @@ public class V4_Cinematicas_corrutinas : MonoBehaviour {
 
 			// The aspect ratio is matched as text, so 16:10 gives "1.6" and not "1.60". Ratios not
 			// listed fall back to the 16:9 image.
-			string strProporcionPantalla = "" + tmpProporcionPantalla;
+			string strProporcionPantalla = tmpProporcionPantalla.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			switch(strProporcionPantalla)
 			{
 			case "1.78":

@@ -76,14 +76,15 @@ public class V4_Mono_AnimationsEvents : MonoBehaviour {
 		// Random.Range with ints excludes the upper bound, so only indices 0 to 6 are picked and
 		// gritos_lanzacoco needs at least seven clips.
 		gameObject.GetComponent<AudioSource>().clip = gritos_lanzacoco[Random.Range(0, 7)];
+		gameObject.GetComponent<AudioSource>().pitch = 1;
 		gameObject.GetComponent<AudioSource>().Play();
 		// The buzz waits for the whole shout clip, so the two sounds never overlap on the single
 		// AudioSource.
 		yield return new WaitForSeconds(gameObject.GetComponent<AudioSource>().clip.length);
 		gameObject.GetComponent<AudioSource>().clip = AudioZumbido;
 
-		// A pitch between 0.9 and 1.1 varies each buzz; RetardoRisaMonoCabron resets it to 1
-		// before the laugh.
+		// A pitch between 0.9 and 1.1 varies each buzz; the next shout and RetardoRisaMonoCabron's
+		// laugh play at 1 again.
 		float pich_random = Random.Range(0.9f, 1.1f);
 		gameObject.GetComponent<AudioSource>().pitch = pich_random;
 
@@ -220,8 +221,7 @@ public class V4_Mono_AnimationsEvents : MonoBehaviour {
 
 	void OnMouseOver()
 	{
-		// Fire1 belongs to kirm and Fire2 to suri; both can fire in the same frame, and then the
-		// later one, suri, becomes the distractor.
+		// Fire1 belongs to kirm and Fire2 to suri; when both fire in the same frame, only kirm goes.
 		if (Input.GetButtonDown("Fire1") && preparado) // Activa el mono si esa el jugador 1
 		{
 			kirm.SendMessage("EstoyDistrallendo", true);
@@ -232,7 +232,7 @@ public class V4_Mono_AnimationsEvents : MonoBehaviour {
 			coberturaDistraedor = v4_Control_coberturas.cobertura_activa_kirm;
 			kirm.SendMessage("Distraer");
 		}
-		if (Input.GetButtonDown("Fire2") && preparado) // Activa el mono si esa el jugador 2
+		else if (Input.GetButtonDown("Fire2") && preparado) // Activa el mono si esa el jugador 2
 		{
 			suri.SendMessage("EstoyDistrallendo", true);
 			distrayendo = true;

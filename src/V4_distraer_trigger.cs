@@ -70,7 +70,7 @@ public class V4_distraer_trigger : MonoBehaviour {
 
 	void rotar_kirm(float grados)
 	{			
-		// roto is computed but never read; only grados sets the rotation.
+		// roto is the turn from the current facing: to grados, or toward the monkey when grados is 0.
 		if (grados > 0)
 		{
 			roto = grados - kirm.transform.localEulerAngles.y;
@@ -85,7 +85,7 @@ public class V4_distraer_trigger : MonoBehaviour {
 				roto = roto + 360;
 		}		
 
-		kirm.transform.localRotation  = Quaternion.AngleAxis(grados,Vector3.up);
+		kirm.transform.localRotation  = kirm.transform.localRotation * Quaternion.AngleAxis(roto,Vector3.up);
         StartCoroutine("saltar");
 	}
 
@@ -106,7 +106,7 @@ public class V4_distraer_trigger : MonoBehaviour {
 		}
 
 		
-		suri.transform.localRotation  = Quaternion.AngleAxis(grados,Vector3.up);
+		suri.transform.localRotation  = suri.transform.localRotation * Quaternion.AngleAxis(roto,Vector3.up);
         StartCoroutine("saltar_suri");
 	}
 	
@@ -116,7 +116,7 @@ public class V4_distraer_trigger : MonoBehaviour {
 		{
 			kirm.SendMessage("ActivarPuntoCobertura", punto_cobertura.transform);
 			Control_personaje.pararAgente = true;
-            // Called with 0, so the character faces angle 0 rather than the monkey.
+            // Called with 0, so the character turns to face the monkey.
             rotar_kirm (0);
         }
 		if(other.name == "suri")

@@ -407,7 +407,7 @@ public class gamestate : MonoBehaviour {
             // other ratio, such as 1280x1024 with "1.25", falls back to the 16:9 image.
             aspectRatio = Round(aspectRatio, 2);
 
-            string aspectRatioString = string.Empty + aspectRatio;
+            string aspectRatioString = aspectRatio.ToString(System.Globalization.CultureInfo.InvariantCulture);
             switch(aspectRatioString)
             {
                 case "1.78":
@@ -900,7 +900,7 @@ public class gamestate : MonoBehaviour {
         float aspectRatio = (float)Screen.width / (float)Screen.height;
         aspectRatio = Round(aspectRatio, 2);
 
-        string aspectRatioString = string.Empty + aspectRatio;
+        string aspectRatioString = aspectRatio.ToString(System.Globalization.CultureInfo.InvariantCulture);
         switch (aspectRatioString)
         {
             case "1.78":

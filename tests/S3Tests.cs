@@ -18,8 +18,8 @@ public class S3Tests
 			+ "clickon trigger_camara_gongs\nwait 4\nget Camera.main\n"
 			+ "clickon cara_gong1\nwait 5\nshow kirm\nshow columna1\nclickon cara_gong1\nwait 0.3\n"
 			+ "show gongs/gong1/ondas\nwait 0.2\nshow gongs/gong1/ondas\nwait 0.6\nshow gongs/gong1/ondas\n"
-			+ "clickon salto1_0\nwait 3\nshow gongs/gong1/marca_gong1\nshow columna1\n"
-			+ "send kirm disparador coger_stick_gong_soltar\nshow stick_gong2\nshow stick_kirm\nget S3_gong.stickCogido\n");
+			+ "send kirm disparador coger_stick_gong_soltar\nclickon cara_gong1\nwait 0.6\n"
+			+ "clickon salto1_0\nwait 3\nshow gongs/gong1/marca_gong1\nshow columna1\nshow stick_gong2\nshow stick_kirm\nget S3_gong.stickCogido\n");
 		Assert.Contains("Animacion patada_stick en stick_gong2", s);
 		string[] palos = s.Split("stick_gong2: activo");
 		Assert.Contains("renderer: enabled=False", palos[1].Split("stick_kirm:")[0]);
@@ -40,6 +40,8 @@ public class S3Tests
 		Assert.Contains("Suena golpe_gong1 en gong1", ondas[1]);
 		Assert.Contains("emit=True", ondas[2]);
 		Assert.Contains("emit=False", ondas[3]);
+		// With the stick dropped on the mark, a click on the gong no longer strikes it.
+		Assert.DoesNotContain("Suena", ondas[3]);
 		Assert.Contains("trigger=False", Entre(s, "marca_gong1: activo", "columna1:"));
 		Assert.Contains("columna1: activo=True tag=Untagged pos=(3.0, 2.0, 12.0)", Jugar.Tras(s, "marca_gong1: activo"));
 		// Dropped: back where the first stick lay, shown, and the hand empty.

@@ -9,14 +9,15 @@ public class V3Tests
 	public void K1_k_lanza_un_coco_a_kirm_que_lo_mata_y_cae_al_suelo_hasta_que_se_quita()
 	{
 		string s = Jugar.Correr(6, "key k\n" + Lanzadores + "wait 0.1\nshow kirm_admiracion\nwait 9\nshow kirm\nshow Hit\nshow Black_Hit\n"
-			+ "show V3_coco(Clone)\nget V3_animationEvents_kirm.objetivo\nwait 12\nshow V3_coco(Clone)\n");
+			+ "get Physics.gravity\nget V3_animationEvents_kirm.objetivo\nwait 5\nshow V3_coco(Clone)\nwait 7\nshow V3_coco(Clone)\n");
 		Assert.Contains("objetivo=  1", s);
 		Assert.Contains("color=RGBA(1.000, 0.000, 0.000, 1.000)", s);
 		Assert.Contains("particulas: emit=True", Jugar.Tras(s, "kirm_admiracion:"));
 		Assert.Contains("animator: estado=Idle muerte=\"trigger\"", Jugar.Tras(s, "kirm: activo"));
 		Assert.Contains("reproducido=1", Jugar.Tras(s, "Hit: activo"));
 		Assert.Contains("reproducido=1", Jugar.Tras(s, "Black_Hit: activo"));
-		// Stopped by kirm, it falls and lies on the floor.
+		// Stopped by kirm, it falls under the weak gravity the hit sets and lies on the floor.
+		Assert.Contains("Physics.gravity = (0.0, -0.1, 0.0)", s);
 		Assert.Matches(@"V3_coco\(Clone\): activo=True tag=Untagged pos=\([-\d.]+, 0\.2, [-\d.]+\)", s);
 		Assert.Contains("velocidad=(0.0, 0.0, 0.0) gravedad=True", s);
 		Assert.Contains("V3_animationEvents_kirm.objetivo = False", s);

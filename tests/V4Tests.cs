@@ -68,7 +68,7 @@ public class V4Tests
 			+ "send mono disparador preparado\nclickon cobertura_5 right\nwait 0.6\nget v4_Control_coberturas.cobertura_activa_suri\n"
 			+ "get V4_lanzacoco.target\nsend mono disparador lanzar\nwait 2.5\nshow suri\nshow coco_desactivado\n"
 			+ "wait 2.5\nshow camara_mono_cabron\nget estadisticas.V4_intro\nwait 2.5\nclick 960 540\nwait 0.1\nshow kirm\nwait 3\n"
-			+ "get Control_personaje.modo_cinematica\n");
+			+ "get Control_personaje.modo_cinematica\nclick 700 300\nwait 1\nshow kirm\n");
 		// Aimed at kirm while he ran, thrown once he crouched at cover 4: its rock stops the coconut.
 		string agachado = s.Substring(0, s.IndexOf("cobertura_activa_suri"));
 		Assert.Contains("V4_lanzacoco.target = target_kirm", agachado);
@@ -90,14 +90,20 @@ public class V4Tests
 		Assert.Contains("kirm: activo=True tag=Player pos=(-8.", despues);
 		Assert.Contains("destino=(-2.0, 0.0, -5.5) velocidad=5", despues);
 		Assert.Contains("modo_cinematica = False", despues);
+		// After the short start a click on the floor walks kirm again, as after the intro.
+		Assert.Contains("destino=(-5.4, 0.0, -5.7)", Jugar.Tras(s, "kirm: activo"));
 	}
 
 	[Fact]
 	public void V4_kirm_distrae_al_mono_preparado_le_lanza_al_punto_y_vuelve_a_su_cobertura()
 	{
 		string s = Jugar.Correr(2, Intro + "send mono disparador preparado\nclickon mono\nwait 1.5\nshow kirm\nwait 3.5\n"
-			+ "send mono disparador lanzar\nget V4_lanzacoco.target\nsend mono disparador nopreparado\nwait 2\nshow kirm\n");
+			+ "send mono disparador lanzar\nget V4_lanzacoco.target\nsend mono disparador nopreparado\nwait 2\nshow kirm\n"
+			+ "send mono disparador preparado\nclickon mono right\nwait 2\nshow suri\n");
 		Assert.Contains("kirm: activo=True tag=Player pos=(-5.9, 0.0, -4.7)", s);
+		// Each hero faces the monkey at the distraction point.
+		Assert.InRange(Rumbo(s.Substring(0, s.IndexOf("V4_lanzacoco.target")), "kirm"), 10, 15);
+		Assert.InRange(Rumbo(s, "suri"), 352, 358);
 		Assert.Contains("distraer_izquierda=True", s);
 		Assert.Contains("V4_lanzacoco.target = distraer_0", s);
 		string vuelta = Jugar.Tras(s, "kirm: activo");

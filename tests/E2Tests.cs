@@ -1,4 +1,4 @@
-// E1-E8, O6 and O7 (jobs.md) in level 4: intro, fog paths, spirit world, stone lines, stump
+// Level 4 (E2): intro, fog paths, spirit world, stone lines, stump
 // tutorial, music puzzle, camera zones and the level's end.
 using System;
 using System.IO;
@@ -36,7 +36,7 @@ public class E2Tests
 	}
 
 	[Fact]
-	public void E1_el_splash_arranca_la_intro()
+	public void el_splash_arranca_la_intro()
 	{
 		string s = Jugar.Correr(4, "screen\nclick 960 540\nwait 3\n" + Ver("kirm", "camara_intro") + "wait 11\n" + Ver("camara_intro", "zona_1", "destino_2") + Cine);
 		EnOrden(s, "Texture (0, 0, 1920, 1080) \"splash16_9\"", "Suena ambiente_pantano en musica_ambiente", "kirm: activo=True tag=Player pos=(0.0, 0.0, -4.2)",
@@ -45,7 +45,7 @@ public class E2Tests
 	}
 
 	[Fact]
-	public void E2_la_niebla_devuelve_a_kirm_y_el_coro_ofrece_ayuda()
+	public void la_niebla_devuelve_a_kirm_y_el_coro_ofrece_ayuda()
 	{
 		string s = Jugar.Correr(4, Intro + "clickon zona_2\nwait 9.5\nscreen\nwait 2.5\nshow kirm\nget E2_irATocon.puedeSubir\n"
 			+ Espiritu + "clickon zona_0\nwait 12\nscreen\nshow coro\nget E2_irATocon.puedeSubir\n");
@@ -54,7 +54,7 @@ public class E2Tests
 	}
 
 	[Fact]
-	public void E3_fire2_cambia_de_mundo()
+	public void fire2_cambia_de_mundo()
 	{
 		// A fog walk and a walk across the floor (the camera pans after kirm) come before the first switch.
 		string s = Jugar.Correr(4, Intro + "clickon zona_2\nwait 14\nclick 1500 500\nwait 5\nclick 960 300 right\nwait 0.2\n" + Ver("camara_intro", "camara_espiritu", "luz_cambio", "agua", "fx_espiritu", "suelo_esp", "coro", "coro_real")
@@ -67,7 +67,7 @@ public class E2Tests
 	}
 
 	[Fact]
-	public void E4_las_piedras_hablan_y_un_clic_corta()
+	public void las_piedras_hablan_y_un_clic_corta()
 	{
 		const string Corta = "click 960 200\nwait 0.1\n";
 		string s = Jugar.Correr(4, Intro + "click 960 300 right\nwait 1.2\n" + Corta + "screen\nwait 9\nclickon cuerda\nwait 1\n" + Ver("cuerda", "zona_1", "kirm")
@@ -82,7 +82,7 @@ public class E2Tests
 	}
 
 	[Fact]
-	public void E5_el_tocon_da_el_tutorial_y_el_modo_director()
+	public void el_tocon_da_el_tutorial_y_el_modo_director()
 	{
 		string s = Jugar.Correr(4, Intro + Espiritu + Tocon + "wait 2.5\nshow kirm\n" + Cine + "wait 1.5\n" + Cine + "wait 20\n" + Ver("kirm", "tambor", "musica_ambiente_espiritu")
 			// off the stump in the real world the stones lose the tempo; back on it, no tutorial
@@ -96,7 +96,7 @@ public class E2Tests
 	}
 
 	[Fact]
-	public void E6_los_toques_ciclan_pistas_y_resuelven()
+	public void los_toques_ciclan_pistas_y_resuelven()
 	{
 		string s = Jugar.Correr(4, Director + Toques("coro", 4, Ver("coro_0", "coro_1", "coro_2")) + "get E2_Control_musica.contador_coro\n" + Puzle.Substring(Toques("coro", 4).Length)
 			+ Ver("coro_fx", "niebla_real_1") + "wait 3.5\n" + Ver("camara_espiritu", "kirm", "bgmFinalCoro", "bgmFinalDobro", "bgmFinalXilo", "bgmFinalTrombon")
@@ -110,14 +110,14 @@ public class E2Tests
 	}
 
 	[Fact]
-	public void E7_cada_zona_muestra_su_camara()
+	public void cada_zona_muestra_su_camara()
 	{
 		string s = Jugar.Correr(4, Intro + "clickon t1\nwait 5\n" + Ver("camara_zona_centro", "camara_zona_1") + "clickon t2\nwait 7\n" + Ver("camara_zona_1", "camara_zona_2", "camara_zona_0"));
 		EnOrden(s, "camara_zona_centro: activo=False", "camara_zona_1: activo=True", "camara_zona_1: activo=False", "camara_zona_2: activo=True", "camara_zona_0: activo=False");
 	}
 
 	[Fact]
-	public void E8_los_botones_finales_llevan_al_nivel_1()
+	public void los_botones_finales_llevan_al_nivel_1()
 	{
 		string s = Jugar.Correr(4, Director + Puzle + "wait 16\nclickon fin2_boton\nwait 3.5\n" + Cine + "get Control_personaje.agente_velocidad\nwait 2\nscreen\nwait 6\n", "--seed 1");
 		EnOrden(s, "Cambio final audio", "modo_cinematica = True", "agente_velocidad = 2", "\"THE FOG IS GONE", "Cargando nivel 1", "Nivel cargado: 1");
@@ -126,7 +126,7 @@ public class E2Tests
 	static string Guardado(string datos) { return File.ReadAllText(Path.Combine(datos, "saveGames.xml")).Replace("\r", ""); }
 
 	[Fact]
-	public void O6_la_estrella_teletransporta_al_nivel_1()
+	public void la_estrella_teletransporta_al_nivel_1()
 	{
 		string datos = Directory.CreateTempSubdirectory("datos-").FullName;
 		string s = Jugar.Correr(4, Intro + "click 114 994\nwait 0.1\nshow estrella\nwait 0.3\n" + Ver("estrella", "teletransporter", "kirm") + "wait 3\n", "", datos);
@@ -137,7 +137,7 @@ public class E2Tests
 	}
 
 	[Fact]
-	public void O7_LoadLevel_funde_muestra_guarda_y_carga()
+	public void LoadLevel_funde_muestra_guarda_y_carga()
 	{
 		string datos = Directory.CreateTempSubdirectory("datos-").FullName;
 		File.WriteAllText(Path.Combine(datos, "saveGames.xml"), "<saveGames><slot1><hoguera><terminada>true</terminada></hoguera></slot1></saveGames>");

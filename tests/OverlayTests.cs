@@ -1,4 +1,4 @@
-// O1 to O5 (jobs.md): the overlay's pause menu, options, credits, back and feedback form, run in the
+// The overlay's pause menu, options, credits, back and feedback form, run in the
 // player as typed input. Clicks are at the centres of the controls the 1920x1080 pass prints.
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -11,7 +11,7 @@ public class OverlayTests
 	const string Pausa = "wait 0.2\nkey escape\n";
 
 	[Fact]
-	public void O1_escape_pausa_y_reanudar_vuelve_sin_que_el_clic_mueva_a_kirm()
+	public void escape_pausa_y_reanudar_vuelve_sin_que_el_clic_mueva_a_kirm()
 	{
 		string s = Jugar.Correr(1, Pausa + "screen\nget Time.timeScale\nget AudioListener.pause\nshow Main Camera\n"
 			+ "click 960 666\nwait 1\nget Time.timeScale\nshow kirm\nkey escape\nwait 0.2\nkey escape\nget Time.timeScale\n");
@@ -26,7 +26,7 @@ public class OverlayTests
 	}
 
 	[Fact]
-	public void O2_opciones_calidad_volumen_y_reglas_de_mute()
+	public void opciones_calidad_volumen_y_reglas_de_mute()
 	{
 		string s = Jugar.Correr(1, Pausa + "click 960 532\nclick 804 583\nclick 804 583\nscreen\nclick 804 639\nclick 847.5 412\n"
 			+ "click 765 337\nscreen\nclick 960 337\nscreen\nget AudioListener.volume\nkey escape\nscreen\n");
@@ -44,7 +44,7 @@ public class OverlayTests
 	}
 
 	[Fact]
-	public void O3_creditos_y_volver()
+	public void creditos_y_volver()
 	{
 		string s = Jugar.Correr(1, Pausa + "click 960 398\nscreen\nclick 960 264\nscreen\n");
 		Assert.Contains("\"Pause/fondo/PNG_menu_pause_creditos_content\"", s);
@@ -52,7 +52,7 @@ public class OverlayTests
 	}
 
 	[Fact]
-	public void O4_volver_carga_el_nivel_anterior_con_la_pantalla_de_carga_y_salir_en_el_0()
+	public void volver_carga_el_nivel_anterior_con_la_pantalla_de_carga_y_salir_en_el_0()
 	{
 		string s = Jugar.Correr(1, Pausa + "click 960 264\nscreen\nwait 0.5\nkey escape\nscreen\nclick 960 264\n", "--screen 1680x1050");
 		Assert.Contains("\"_ScrrenSplash/16_10/JPG_loading_carga_16-10\"", s);
@@ -64,7 +64,7 @@ public class OverlayTests
 	}
 
 	[Fact]
-	public void O5_el_formulario_envia_el_informe_al_servidor_y_se_reinicia()
+	public void el_formulario_envia_el_informe_al_servidor_y_se_reinicia()
 	{
 		ProcessStartInfo info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
 		info.ArgumentList.Add(Path.Combine(Path.GetDirectoryName(typeof(Programa).Assembly.Location), "feedback-server.dll"));

@@ -1,11 +1,11 @@
-// C1 and C2 (jobs.md): kirm walked by clicks, his locks, and turn requests reaching the animator.
+// Kirm walked by clicks, his locks, and turn requests reaching the animator.
 using UnityEngine;
 using Xunit;
 
 public class PersonajeTests
 {
 	[Fact]
-	public void C1_un_clic_en_el_suelo_pone_la_marca_que_se_va_y_lleva_a_kirm_alli()
+	public void un_clic_en_el_suelo_pone_la_marca_que_se_va_y_lleva_a_kirm_alli()
 	{
 		string s = Jugar.Correr(1, "click 960 300\nshow marca(Clone)\nwait 0.8\nshow marca(Clone)\nwait 3\nshow kirm\n");
 		Assert.Contains("marca(Clone): activo=True", s);
@@ -26,7 +26,7 @@ public class PersonajeEnProcesoTests
 	}
 
 	[Fact]
-	public void C1_las_banderas_de_bloqueo_sujetan_a_kirm()
+	public void las_banderas_de_bloqueo_sujetan_a_kirm()
 	{
 		Empezar();
 		Jugador j = new Jugador(new System.IO.StringWriter());
@@ -52,7 +52,7 @@ public class PersonajeEnProcesoTests
 	}
 
 	[Fact]
-	public void C2_cada_peticion_de_giro_llega_al_animator_una_vez()
+	public void cada_peticion_de_giro_llega_al_animator_una_vez()
 	{
 		Animator a = Empezar();
 		Control_personaje.targetTurn = 90; Control_personaje.doTurn = true;

@@ -1,4 +1,4 @@
-// S1 to S4 (jobs.md) in level 3, with O6 and O7 there: the mirror stands, the idol, the beams and the
+// Level 3 (S2): the mirror stands, the idol, the beams and the
 // solved layout, the follow camera, Hoku's star and the level's end.
 using System;
 using System.Globalization;
@@ -22,7 +22,7 @@ public class S2Tests
 	const string Pos1 = "get S2__Espejos_activos.espejo1_posicion\n", Pos4 = "get S2__Espejos_activos.espejo4_posicion\n";
 
 	[Fact]
-	public void S1_kirm_gira_coge_pone_y_cambia_los_espejos_al_volver_a_cada_soporte_y_anda_tras_coger_uno()
+	public void kirm_gira_coge_pone_y_cambia_los_espejos_al_volver_a_cada_soporte_y_anda_tras_coger_uno()
 	{
 		string s = Jugar.Correr(3,
 			"clickon soporte_4\nwait 4\n" + Pos4 + "clickon soporte_5 right\nwait 4\nshow espejo_kirm\nget S2__Espejos_activos.espejo5_posicion\n" +
@@ -52,7 +52,7 @@ public class S2Tests
 	}
 
 	[Fact]
-	public void S2_en_el_idolo_la_camara_de_detalle_y_las_salidas_se_coge_su_espejo_con_fire2_y_se_vuelve()
+	public void en_el_idolo_la_camara_de_detalle_y_las_salidas_se_coge_su_espejo_con_fire2_y_se_vuelve()
 	{
 		string s = Jugar.Correr(3, "click 1300 300\nwait 1.5\nclickon hotspot_idolo\nwait 6\nclickon espejo_idolo right\nwait 0.5\n" +
 			"show kirm\nshow camara_detalle\nshow camara_principal\nshow salida_centro\nshow espejo_kirm\nshow espejo_idolo\n" +
@@ -78,7 +78,7 @@ public class S2Tests
 	}
 
 	[Fact]
-	public void S3_la_solucion_enciende_la_piedra_congela_rayos_y_espejos_y_termina_el_nivel()
+	public void la_solucion_enciende_la_piedra_congela_rayos_y_espejos_y_termina_el_nivel()
 	{
 		string datos = Directory.CreateTempSubdirectory("datos-").FullName;
 		const string Fire2 = "click 960 100 right\nwait 5\n";
@@ -98,14 +98,14 @@ public class S2Tests
 		Assert.Contains("espejo3_posicion = 3", s);
 		Assert.Contains("activo=True", Ver(s, "rayo_3_2")[1]);
 		Assert.Equal(Ver(s, "espejo_3")[0], Ver(s, "espejo_3")[1]);
-		// O7: kirm's loader shows level 3's end text, saves the level as finished and loads level 1 once.
+		// Kirm's loader shows level 3's end text, saves the level as finished and loads level 1 once.
 		Assert.Contains("THIS IS JUST THE FIRST DOOR.", s);
 		Assert.Single(Regex.Matches(s, "Nivel cargado: 1"));
 		Assert.Matches("<sabiduria_2>\\s*<terminada>true", File.ReadAllText(Path.Combine(datos, "saveGames.xml")));
 	}
 
 	[Fact]
-	public void S4_la_camara_sigue_a_kirm()
+	public void la_camara_sigue_a_kirm()
 	{
 		string s = Jugar.Correr(3, "click 1300 400\nwait 2\nshow kirm\nshow camara_principal\nget S2__camara.activo\n");
 		string pos = Regex.Match(Ver(s, "kirm")[0], "pos=\\([^)]*\\)").Value;
@@ -115,7 +115,7 @@ public class S2Tests
 	}
 
 	[Fact]
-	public void O6_la_estrella_se_hunde_muestra_el_teletransporte_guarda_y_carga_el_nivel_1()
+	public void la_estrella_se_hunde_muestra_el_teletransporte_guarda_y_carga_el_nivel_1()
 	{
 		string datos = Directory.CreateTempSubdirectory("datos-").FullName;
 		string s = Jugar.Correr(3, "wait 0.2\nclick 114 994\nwait 0.4\nshow Estrella_Guia\nshow teletransporter\nwait 3\n", "", datos);

@@ -1,4 +1,4 @@
-// G1 to G3 (jobs.md), level 5 (S3): sticks and gongs, camera zones, the trailer keys.
+// Level 5 (S3): sticks and gongs, camera zones, the trailer keys.
 using Xunit;
 
 public class S3Tests
@@ -11,7 +11,7 @@ public class S3Tests
 	}
 
 	[Fact]
-	public void G1_kirm_coge_un_palo_y_golpea_el_gong_que_mueve_su_columna()
+	public void kirm_coge_un_palo_y_golpea_el_gong_que_mueve_su_columna()
 	{
 		string s = Jugar.Correr(5, "clickon stick_gong2\nsend kirm disparador coger_stick_gong_patada\n"
 			+ "send kirm disparador coger_stick_gong_cogido\nshow stick_gong2\nshow stick_kirm\nget S3_gong.stickCogido\n"
@@ -52,7 +52,7 @@ public class S3Tests
 	}
 
 	[Fact]
-	public void G2_cada_zona_muestra_su_camara_y_al_salir_vuelve_la_principal()
+	public void cada_zona_muestra_su_camara_y_al_salir_vuelve_la_principal()
 	{
 		string s = Jugar.Correr(5, "clickon trigger_camara_serpiente_1\nwait 2.5\nget Camera.main\n"
 			+ "clickon trigger_camara_salida\nwait 1.6\nget Camera.main\nwait 2\nget Camera.main\nshow camara_serpiente_1\n");
@@ -64,7 +64,7 @@ public class S3Tests
 	}
 
 	[Fact]
-	public void G3_teclas_del_trailer_luces_saltos_y_giros()
+	public void teclas_del_trailer_luces_saltos_y_giros()
 	{
 		string s = Jugar.Correr(5, "key 3\nkey 9\nshow kirm\nkey 4\nkey 0\nshow kirm\nkey 1\nwait 0.1\nshow kirm\n"
 			+ "get Control_personaje.desactivarRaton\nkey 2\nwait 0.1\nshow kirm\nkey 5\nkey 9\n"

@@ -1,4 +1,4 @@
-// K1 (jobs.md): the coconut launcher of the V3 scene and its test walker (ExampleClass).
+// The coconut launcher of the V3 scene and its test walker (ExampleClass).
 using Xunit;
 
 public class V3Tests
@@ -6,7 +6,7 @@ public class V3Tests
 	const string Lanzadores = "show lanzacoco_1\nshow lanzacoco_2\nshow lanzacoco_3\nshow lanzacoco_4\n";
 
 	[Fact]
-	public void K1_k_lanza_un_coco_a_kirm_que_lo_mata_y_cae_al_suelo_hasta_que_se_quita()
+	public void k_lanza_un_coco_a_kirm_que_lo_mata_y_cae_al_suelo_hasta_que_se_quita()
 	{
 		string s = Jugar.Correr(6, "key k\n" + Lanzadores + "wait 0.1\nshow kirm_admiracion\nwait 9\nshow kirm\nshow Hit\nshow Black_Hit\n"
 			+ "get Physics.gravity\nget V3_animationEvents_kirm.objetivo\nwait 5\nshow V3_coco(Clone)\nwait 7\nshow V3_coco(Clone)\n");
@@ -25,7 +25,7 @@ public class V3Tests
 	}
 
 	[Fact]
-	public void K1_s_prefiere_a_suri_luego_a_kirm_y_sin_objetivo_el_lanzador_se_pone_azul()
+	public void s_prefiere_a_suri_luego_a_kirm_y_sin_objetivo_el_lanzador_se_pone_azul()
 	{
 		string s = Jugar.Correr(6, "key s\nwait 0.1\nshow suri_admiracion\nwait 9\nshow suri\nshow kirm\n"
 			+ "key s\nwait 10\nshow kirm\nkey k\n" + Lanzadores);
@@ -40,7 +40,7 @@ public class V3Tests
 	}
 
 	[Fact]
-	public void K1_el_caminante_va_donde_se_hace_clic_y_su_Velocidad_sigue_a_su_rapidez()
+	public void el_caminante_va_donde_se_hace_clic_y_su_Velocidad_sigue_a_su_rapidez()
 	{
 		string s = Jugar.Correr(6, "click 1500 250\nwait 0.5\nshow caminante\nwait 3\nshow caminante\n");
 		Assert.Contains("Velocidad=3.5", s);
@@ -53,7 +53,7 @@ public class V3Tests
 public class V3EnProcesoTests
 {
 	[Fact]
-	public void K1_9_y_0_cambian_el_intervalo_de_lanzamiento_entre_0_y_5()
+	public void las_teclas_9_y_0_cambian_el_intervalo_de_lanzamiento_entre_0_y_5()
 	{
 		Jugador j = new Jugador(new System.IO.StringWriter());
 		j.Empezar(6, 1920, 1080, 0, System.IO.Directory.CreateTempSubdirectory("datos-").FullName);

@@ -1,4 +1,4 @@
-// V1-V5, O6 and O7 (jobs.md) in level 2: the intro, the covers, the monkey's throws, death and
+// Level 2 (V4): the intro, the covers, the monkey's throws, death and
 // restart, distraction, the cage, the guide star and the level end.
 using System.Globalization;
 using System.IO;
@@ -17,7 +17,7 @@ public class V4Tests
 	}
 
 	[Fact]
-	public void V1_el_splash_arranca_la_intro_el_mono_lanza_a_la_marca_y_vuelve_el_control()
+	public void el_splash_arranca_la_intro_el_mono_lanza_a_la_marca_y_vuelve_el_control()
 	{
 		string s = Jugar.Correr(2, "screen\nclick 960 540\nwait 2\nshow kirm_admiracion\nwait 0.5\nshow mono\nsend mono disparador lanzar\n"
 			+ "wait 3\nget V4_Cinematicas_Textos.texto_estrella\nshow suri\nwait 7.5\nshow camara\nwait 7.5\nget V4_Cinematicas_Textos.texto_estrella\n"
@@ -42,7 +42,7 @@ public class V4Tests
 	}
 
 	[Fact]
-	public void V2_las_coberturas_llevan_a_cada_heroe_lo_agachan_mueven_la_camara_y_la_ocupada_se_niega()
+	public void las_coberturas_llevan_a_cada_heroe_lo_agachan_mueven_la_camara_y_la_ocupada_se_niega()
 	{
 		string s = Jugar.Correr(2, Intro + "clickon cobertura_1\nclickon cobertura_3 right\nwait 3\n"
 			+ "clickon cobertura_4\nclickon cobertura_6 right\nwait 2\nget v4_Control_coberturas.cobertura_activa_suri\n"
@@ -61,7 +61,7 @@ public class V4Tests
 	}
 
 	[Fact]
-	public void V3_la_roca_para_el_coco_del_agachado_el_heroe_al_descubierto_muere_con_el_otro_y_el_nivel_vuelve_sin_intro()
+	public void la_roca_para_el_coco_del_agachado_el_heroe_al_descubierto_muere_con_el_otro_y_el_nivel_vuelve_sin_intro()
 	{
 		string s = Jugar.Correr(2, Intro + "clickon cobertura_1\nclickon cobertura_2 right\nwait 3\nsend mono disparador preparado\n"
 			+ "clickon cobertura_4\nwait 0.6\nget V4_lanzacoco.target\nwait 2.4\nsend mono disparador lanzar\nwait 2\nshow coco\nshow kirm\n"
@@ -95,7 +95,7 @@ public class V4Tests
 	}
 
 	[Fact]
-	public void V4_kirm_distrae_al_mono_preparado_le_lanza_al_punto_y_vuelve_a_su_cobertura()
+	public void kirm_distrae_al_mono_preparado_le_lanza_al_punto_y_vuelve_a_su_cobertura()
 	{
 		string s = Jugar.Correr(2, Intro + "send mono disparador preparado\nclickon mono\nwait 1.5\nshow kirm\nwait 3.5\n"
 			+ "send mono disparador lanzar\nget V4_lanzacoco.target\nsend mono disparador nopreparado\nwait 2\nshow kirm\n"
@@ -114,7 +114,7 @@ public class V4Tests
 	}
 
 	[Fact]
-	public void V5_suri_en_la_jaula_cambia_la_camara_rie_el_mono_y_se_carga_el_nivel_1()
+	public void suri_en_la_jaula_cambia_la_camara_rie_el_mono_y_se_carga_el_nivel_1()
 	{
 		string s = Jugar.Correr(2, Intro + "clickon cobertura_4\nclickon cobertura_6 right\nwait 3.5\n"
 			+ "clickon cobertura_7\nclickon cobertura_8 right\nwait 3.5\nclickon cobertura_9 right\nwait 2\n"
@@ -128,7 +128,7 @@ public class V4Tests
 	}
 
 	[Fact]
-	public void O6_la_estrella_hunde_las_dos_estrellas_guarda_y_carga_el_nivel_1_sin_texto()
+	public void la_estrella_hunde_las_dos_estrellas_guarda_y_carga_el_nivel_1_sin_texto()
 	{
 		string datos = Directory.CreateTempSubdirectory("datos-").FullName;
 		string s = Jugar.Correr(2, Intro + "click 114 994\nwait 1.7\nshow Estrella_Guia\nshow Estrella_Guia_suri\n"
@@ -143,7 +143,7 @@ public class V4Tests
 	}
 
 	[Fact]
-	public void O7_LoadLevel_en_kirm_funde_muestra_el_texto_del_nivel_2_guarda_y_carga_el_nivel_1()
+	public void LoadLevel_en_kirm_funde_muestra_el_texto_del_nivel_2_guarda_y_carga_el_nivel_1()
 	{
 		string datos = Directory.CreateTempSubdirectory("datos-").FullName;
 		string s = Jugar.Correr(2, "send kirm LoadLevel 1\nwait 1\nscreen\nwait 1\nscreen\nwait 5\n", datos: datos);

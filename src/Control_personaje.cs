@@ -399,9 +399,9 @@ public class Control_personaje : MonoBehaviour {
 	/// This takes a parameter, so Unity does not call it as Start. It must be run with
 	/// StartCoroutine and yields each frame until loading finishes.
 	/// </summary>
-	public IEnumerator Start(int levelname)
+	public IEnumerator Start(int nivel)
 	{
-		async = Application.LoadLevelAsync(levelname);
+		async = Application.LoadLevelAsync(nivel);
 		while (!async.isDone)
 		{
 			yield return true;

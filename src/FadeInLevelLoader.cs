@@ -14,7 +14,7 @@ public class FadeInLevelLoader : MonoBehaviour {
 	private Timer timer;
 	private float alpha;
 	private bool load;
-	private int levelName;
+	private int nivel;
 	private AsyncOperation async;
 	
 	public int Delay = 25;
@@ -84,7 +84,7 @@ public class FadeInLevelLoader : MonoBehaviour {
 			}
 
 			Debug.Log("empiezo a cargar");
-			Application.LoadLevel(levelName);
+			Application.LoadLevel(nivel);
 		}
 	}
 
@@ -148,7 +148,7 @@ public class FadeInLevelLoader : MonoBehaviour {
 	
 	public void LoadLevel (int numero) {
 		load = true;
-		levelName = numero;
+		nivel = numero;
 		timer.Reset();
 	}
 

@@ -1789,10 +1789,10 @@ public class gamestate : MonoBehaviour {
     /// uses the parameterless method. It polls the async load once per frame and clears cargando
     /// when the load completes.
     /// </summary>
-    public IEnumerator Start(int levelname)
+    public IEnumerator Start(int nivel)
     {
 
-        async = Application.LoadLevelAsync(levelname);
+        async = Application.LoadLevelAsync(nivel);
         while ( !async.isDone)
         {
             yield return true;

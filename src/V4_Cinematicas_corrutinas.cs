@@ -335,7 +335,7 @@ public class V4_Cinematicas_corrutinas : MonoBehaviour {
 	/// </summary>
 	public static float Round(float value, int digits)
 	{
-		float mult = Mathf.Pow(10.0f, (float)digits);
+		float mult = Mathf.Pow(10.0f, digits);
 		return Mathf.Round(value * mult) / mult;
 	}
 

@@ -883,7 +883,7 @@ public class gamestate : MonoBehaviour {
     public static float Round(float value, int digits)
     {
         // For example, Round(1.7777, 2) gives 177.77, which rounds to 178, giving 1.78.
-        float mult = Mathf.Pow(10.0f, (float)digits);
+        float mult = Mathf.Pow(10.0f, digits);
         return Mathf.Round(value * mult) / mult;
     }
 
@@ -1733,7 +1733,7 @@ public class gamestate : MonoBehaviour {
         desactivarControlKirm();
 
         // Update our state
-        currentPage = global::gamestate.Page.Main;
+        currentPage = Page.Main;
     }
 
     /// <summary>
@@ -1755,7 +1755,7 @@ public class gamestate : MonoBehaviour {
 
         activarControlKirm();
 
-        currentPage = global::gamestate.Page.None;
+        currentPage = Page.None;
 
         //Si sale del modo pausa que vuelva a activar la pantalla de inicio
         if (IsBeginning() && this.start != null)

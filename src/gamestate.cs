@@ -171,7 +171,7 @@ public class gamestate : MonoBehaviour {
     /// <summary>
     /// Resets the overlay to running, unpaused state: time at normal speed, grey filter off,
     /// spinner frame 0, no feedback form. It needs Camera.main with a GrayscaleEffect on it,
-    /// otherwise the second line fails.
+    /// otherwise switching off the grey filter fails.
     /// </summary>
     public void startState()
     {

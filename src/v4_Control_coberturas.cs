@@ -57,7 +57,7 @@ public class v4_Control_coberturas : MonoBehaviour {
 	
 	/// <summary>
 	/// Each stage flag lets its camera move start only once. Start sets all of them to true, and
-	/// nothing shown sets them back after the move runs.
+	/// each move clears its own flag for good. animacion_0 is never read.
 	/// </summary>
 	private bool animacion_0 = false;
 	private bool animacion_1 = false;
@@ -104,8 +104,8 @@ public class v4_Control_coberturas : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Turns every cover off for the length of the camera return, then re-enables the first-stage
-	/// set. Without this, a point could be clicked while the camera is still moving.
+	/// Turns every cover off, starts the camera's return a second later and, one more second on,
+	/// re-enables the starting set (1_b, 2 and 3). Nothing starts this coroutine.
 	/// </summary>
 	IEnumerator animacion0() {
 		Cobertura_0.collider.enabled = false;
@@ -179,7 +179,7 @@ public class v4_Control_coberturas : MonoBehaviour {
 		yield return new WaitForSeconds (1);
 		mono.SendMessage("MonoCabron");
 		yield return new WaitForSeconds (3);
-		// Set before the level load, so the next level can read it.
+		// Set before the level load, so the next visit to this level plays the full intro.
 		estadisticas.V4_intro = true;
 		kirm.SendMessage("LoadLevel",1);
 	}

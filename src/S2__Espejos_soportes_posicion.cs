@@ -19,7 +19,7 @@ public class S2__Espejos_soportes_posicion : MonoBehaviour {
 
 	public float rotacionKirm;
 	
-	private int nombre;
+	private int numeroSoporte;
 	
 	private Vector3 targetDir;
 	private Vector3 forward;
@@ -61,7 +61,7 @@ public class S2__Espejos_soportes_posicion : MonoBehaviour {
 		
 		// Position 0 marks the stand as empty; the ray and rotation scripts read it to hide beams
 		// and glow.
-		switch( nombre) 
+		switch( numeroSoporte) 
 		{ 
 		case 1: 
 			S2__Espejos_activos.espejo1_posicion=0;
@@ -104,7 +104,7 @@ public class S2__Espejos_soportes_posicion : MonoBehaviour {
 		kirm.SendMessage("disparador","soltar_espejo");
 		
 		// A freshly placed mirror always starts at position 1.
-		switch( nombre) 
+		switch( numeroSoporte) 
 		{ 
 		case 1: 
 			S2__Espejos_activos.espejo1_posicion=1;
@@ -163,7 +163,7 @@ public class S2__Espejos_soportes_posicion : MonoBehaviour {
 
 		// Positions cycle 1, 2, 3, 1; a stand with no mirror (position 0) is never rotated.
 		if(lookat.gameObject.activeSelf){
-			switch( nombre) 
+			switch( numeroSoporte) 
 			{ 
 				case 1: 
 					S2__Espejos_activos.espejo1_posicion++;
@@ -226,8 +226,6 @@ public class S2__Espejos_soportes_posicion : MonoBehaviour {
 		
 		Control_personaje.pararAgente=true;
 		
-		float roto=rotacionKirm-kirm.transform.localEulerAngles.y;
-
 		// Unlike the idol spot, the heading is set at once rather than turned towards.
 		kirm.transform.localRotation = Quaternion.AngleAxis(rotacionKirm, Vector3.up);
 
@@ -263,11 +261,11 @@ public class S2__Espejos_soportes_posicion : MonoBehaviour {
 
 	void Start () {
 
-		// Expects names like "x_y_N"; fewer than three parts throw, and a non-number leaves nombre
-		// 0, which matches no stand.
+		// Expects names like "x_y_N"; fewer than three parts throw, and a non-number leaves
+		// numeroSoporte 0, which matches no stand.
 		string[] split_nombre=transform.name.Split("_"[0]);
 
-		int.TryParse(split_nombre[2], out nombre);
+		int.TryParse(split_nombre[2], out numeroSoporte);
 	
 		anim = kirm.GetComponent<Animator>();
 		angulo=0;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Turns a placed mirror to match its stand's stored position and handles the clicks on it. The
@@ -45,9 +44,7 @@ public class S2__espejos_rotacion : MonoBehaviour
 	/// <summary>
 	/// Starts at 2, so a stand that already sits at 2 makes no turn on the first frame.
 	/// </summary>
-	private int posicion_inicial=2;
-
-	private static Dictionary<string, int> hs;
+	private int posicion_anterior=2;
 	
 	void Start(){
 		
@@ -193,9 +190,9 @@ public class S2__espejos_rotacion : MonoBehaviour
 
 			// The tween starts only when the position changes, since rot_y adds its offset to the
 			// current yaw and would pile up if repeated every frame.
-			if(posicion_actualidada!= posicion_inicial){
+			if(posicion_actualidada!= posicion_anterior){
 				iTween.RotateTo(transform.gameObject, iTween.Hash("rotation", new Vector3(rot_x,rot_y,rot_z), "easetype", iTween.EaseType.easeInOutSine, "time", 0.1f));
-				posicion_inicial=posicion_actualidada;
+				posicion_anterior=posicion_actualidada;
 			}
 		}
 	}

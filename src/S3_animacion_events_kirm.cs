@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Receives animation events as strings through disparador. It keeps the sticks' scene poses so
@@ -28,7 +27,6 @@ public class S3_animacion_events_kirm : MonoBehaviour {
 	public Transform stick_kirm;
 	
 	protected Animator animator;
-	static Dictionary <string, int> hy;
 	
 	void Start () {
 		animator = GetComponent <Animator>();

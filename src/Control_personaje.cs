@@ -194,6 +194,7 @@ public class Control_personaje : MonoBehaviour {
 
 		// si he pulsado en el destino
 
+		// If the ray hits nothing, the current destination is kept.
 		if (Physics.Raycast(camRay, out floorHit))
 		{
 			// Only one destination marker exists at a time.
@@ -212,7 +213,6 @@ public class Control_personaje : MonoBehaviour {
 				particleClone = null;
 			}
 			
-			// If the ray hits nothing, the current destination is kept.
 			agent.destination = floorHit.point;
 		}
 	}
@@ -240,7 +240,7 @@ public class Control_personaje : MonoBehaviour {
 			
 			float speed = agent.desiredVelocity.magnitude;
 			
-			// The desired velocity is expressed in local space. Atan2(x, z) gives degrees from
+			// The desired velocity is turned into local space. Atan2(x, z) gives degrees from
 			// forward: (1,0,0) gives 90 and (0,0,-1) gives 180.
 			Vector3 velocity = Quaternion.Inverse(transform.rotation) *
 				agent.desiredVelocity;

@@ -48,7 +48,6 @@ public class Estrella_Guia : MonoBehaviour {
 
     IEnumerator irHoguera()
     {
-        // Zeroing the height keeps the sink condition from being met again on later frames.
         posicion_y = 0;
         Control_personaje.modo_cinematica = true;
         yield return new WaitForSeconds(0.1f);

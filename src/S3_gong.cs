@@ -10,7 +10,8 @@ public class S3_gong : MonoBehaviour {
 	public GameObject trigger_camara_gongs;
 	
 	/// <summary>
-	/// Set by S3_gong_marca while kirm stands on the mark, and cleared when kirm leaves it.
+	/// Set by S3_gong_marca when kirm reaches the mark holding a stick, and cleared when any
+	/// collider leaves the mark.
 	/// </summary>
 	public static bool activo1 = false;
 	public static bool activo2 = false;

@@ -43,8 +43,9 @@ public class entrada_salida_espiritu_kirm : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Static, so it counts presses across every instance and scene load; only the first press ever
-	/// reaches 1 and starts the first-change cinematic.
+	/// Static and shared by every instance. E2_reestablece_staticas puts it back to 0 when the level
+	/// starts, and the first-change cinematic adds one more when it ends, so only the first press
+	/// reaches 1 and starts that cinematic.
 	/// </summary>
 	public static int contador_modoEspiritu = 0;
 

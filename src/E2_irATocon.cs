@@ -9,7 +9,6 @@ public class E2_irATocon : MonoBehaviour {
     public GameObject vozHoku;
 
     public static bool puedeSubir;
-    float roto;
 
     //Objetos personajes para bloquarlos
     public GameObject coroReal, dobroReal, xiloReal, trombonReal;

@@ -24,7 +24,7 @@ public class E2_kirm_perdido : MonoBehaviour {
     public Texture2D splash16_9, splash16_10, splash4_3;
 
     bool _paneadoCamara = false;
-    bool _destinoIinicialKirm = false;
+    bool _destinoInicialKirm = false;
 
     //controles botones de final de nivel
     public GameObject  coro, dobro, xilo, trombon,tocon;
@@ -58,7 +58,7 @@ public class E2_kirm_perdido : MonoBehaviour {
         Control_personaje.mostrarDestino = false;
 
         _paneadoCamara = true;
-        _destinoIinicialKirm = true;
+        _destinoInicialKirm = true;
 
         kirm_lookat = transform.Find("kirm_lookat");
         coro_animator = coro.GetComponent<Animator>();
@@ -70,9 +70,9 @@ public class E2_kirm_perdido : MonoBehaviour {
 
             pRatio = Round(pRatio, 2);
 
-            string min = pRatio.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            string strProporcionPantalla = pRatio.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-            switch (min) {
+            switch (strProporcionPantalla) {
                 case "1.78":
                     GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), splash16_9);
                     break;
@@ -108,8 +108,8 @@ public class E2_kirm_perdido : MonoBehaviour {
         cargando = false;
     }
 
-    void destinoIinicialKirm() {
-        _destinoIinicialKirm = false;
+    void destinoInicialKirm() {
+        _destinoInicialKirm = false;
 
         intro_camara_mov = true;
 
@@ -132,7 +132,7 @@ public class E2_kirm_perdido : MonoBehaviour {
     }
 
     public IEnumerator devolverControlDeKirm() {
-        (Camera.main.GetComponent<movimiento_camara_paneado>() as movimiento_camara_paneado).enabled = true;
+        Camera.main.GetComponent<movimiento_camara_paneado>().enabled = true;
 
         Control_personaje.modo_cinematica = false;
 
@@ -157,8 +157,8 @@ public class E2_kirm_perdido : MonoBehaviour {
 
     void Update() {
 
-        if (intro && _destinoIinicialKirm) {
-            destinoIinicialKirm();
+        if (intro && _destinoInicialKirm) {
+            destinoInicialKirm();
         }
         if (intro_camara_mov && _paneadoCamara) {
             StartCoroutine("paneadoCamara");

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 public class E2_seleccionCaminoNiebla : MonoBehaviour {
 
@@ -29,8 +28,6 @@ public class E2_seleccionCaminoNiebla : MonoBehaviour {
 	public GameObject xilo;
 	public GameObject trombon;
 	public GameObject tocon;
-
-	private static Dictionary<string, int> ha;
 
 	void Start(){
 		hayNiebla = true; //variable que activa los destinos

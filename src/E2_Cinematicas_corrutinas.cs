@@ -1107,7 +1107,7 @@ public class E2_Cinematicas_corrutinas : MonoBehaviour {
 	void desbloquearControlesPrimerCambioEspiritu () {
 		Control_personaje.modo_cinematica = false;
 		Control_personaje.desactivarAgente = false;
-		// Counts completed spirit-mode entries. Each run of this scene adds one.
+		// The counter of spirit switches gets one more here, so later presses never bring it to 1.
 		entrada_salida_espiritu_kirm.contador_modoEspiritu++;
 		E2_seleccion_piedra.activo = true;
 		cinematicaPrimerCambio = false;

@@ -128,10 +128,6 @@ public class E2_Control_musica : MonoBehaviour {
 	public GameObject zona_1;
 	public GameObject zona_2;
 	
-	/// <summary>
-	/// The water toggle in spirit mode reads its state from the static
-	/// Control_personaje.modo_espiritu.
-	/// </summary>
 	private ParticleSystem.Particle[]particles = new ParticleSystem.Particle[15];
 	private bool necesitaComprobarSelecciones = true;
 	/// <summary>
@@ -170,7 +166,7 @@ public class E2_Control_musica : MonoBehaviour {
 	
 	/// <summary>
 	/// Each tap advances the tapped instrument one step: tracks 1, 2, 3 in shuffled order, then a
-	/// fourth tap mutes all and starts a fresh shuffle.
+	/// fourth tap mutes all, and the next tap starts a fresh shuffle.
 	/// </summary>
 	private void CambioDePistas(){
 		switch  (quepiedra){
@@ -409,7 +405,7 @@ public class E2_Control_musica : MonoBehaviour {
 	
 	void OnTriggerStay(Collider other){
 		if(other.name=="kirm"){
-			// The rhythm only runs after spirit mode has been entered at least twice.
+			// The rhythm only runs once the first-change scene has played and raised the counter to 2.
 			if(modo_espiritu && entrada_salida_espiritu_kirm.contador_modoEspiritu >=2){
 				if(!animator.GetBool("director_ritmo")){
 					// startCorruLookat stays false until OnTriggerExit, so turnSpot runs once per
